@@ -1,0 +1,47 @@
+using NAudio.Wave;
+using System.IO;
+using System.Threading;
+
+namespace 抖音倒计时.Comm
+{
+    /// <summary>
+    /// Plays an MP3 on its own thread so the caller is never blocked while audio plays.
+    /// </summary>
+    public static class Mp3Helper
+    {
+        public static string mp3Path = "";
+
+        public static void BackPlay()
+
+        {
+            using (FileStream stream = File.OpenRead(mp3Path))
+            using (Mp3FileReader reader = new Mp3FileReader(stream))
+            using (WaveStream pcmStream = WaveFormatConversionStream.CreatePcmStream(reader))
+            using (BlockAlignReductionStream blockAlignedStream = new BlockAlignReductionStream(pcmStream))
+            using (WaveOut waveOut = new WaveOut(WaveCallbackInfo.FunctionCallback()))
+
+            {
+                waveOut.Init(blockAlignedStream);
+                waveOut.Play();
+
+                // Blocks this worker thread until playback ends, so the using blocks do not
+                // dispose the device mid-sound.
+                while (waveOut.PlaybackState == PlaybackState.Playing)
+
+                {
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+        }
+
+        public static void PlayMp3(string path)
+        {
+            // The path goes through a shared static field, so two quick calls can make both
+            // threads read the later path.
+            mp3Path = path;
+            Thread thread2 = new Thread(BackPlay);
+
+            thread2.Start();
+        }
+    }
+}

@@ -1,0 +1,229 @@
+namespace 抖音弹幕姬.Comm
+{
+    using MySql.Data.MySqlClient;
+    using System;
+    using System.Data;
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Wraps one MySqlConnection plus a shared DataTable and adapter; every call reuses these
+    /// fields, so one instance must not be used from two threads at once.
+    /// </summary>
+    public class DataBaseMysql
+    {
+        public MySqlConnection sqlceCon = new MySqlConnection();
+        public MySqlCommand sqlCeCom = new MySqlCommand();
+        public MySqlTransaction sqltranssaction = null;
+        public DataTable dt = new DataTable();
+        public string sql;
+        public MySqlDataAdapter sqlceDA;
+        public string ConnectionStr = null;
+
+        /// <summary>
+        /// Reports failure by returning false, unlike OpenCom and Open(string), which throw with a
+        /// "1001:" prefix.
+        /// </summary>
+        public bool Open()
+        {
+            // Replaces any earlier connection object without closing it, so call Close before
+            // reopening.
+            this.sqlceCon = new MySqlConnection(MyVar.DataBaseString);
+            try
+            {
+                this.sqlceCon.Open();
+                return true;
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine("DataBaseMysql Open()" + exception.Message);
+                return false;
+            }
+        }
+
+        public bool OpenCom()
+        {
+            // Uses its own fixed connection string instead of MyVar.DataBaseString.
+            this.sqlceCon = new MySqlConnection("Database=com;Data Source=203.0.113.20;Port=8306;User Id=app_user;Password=CHANGE_ME;charset=utf8;pooling=true;max pool size=2048;Allow User Variables=true");
+            try
+            {
+                this.sqlceCon.Open();
+                return true;
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine("DataBaseMysql OpenCom()" + exception.Message);
+                throw new Exception("1001:" + exception.Message);
+            }
+        }
+
+        /// <summary>
+        /// Both branches build an OLE DB style string, which the MySQL client is asked to parse; on
+        /// a bad keyword the exception is rethrown as "1001:".
+        /// </summary>
+        public bool Open(string conn)
+        {
+            this.ConnectionStr = conn;
+            if (this.ConnectionStr == null)
+            {
+                this.sqlceCon = new MySqlConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + this.ConnectionStr + ";PassWord=CHANGE_ME;Persist Security Info=True");
+            }
+            else
+            {
+                this.sqlceCon = new MySqlConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + this.ConnectionStr + ";Jet OLEDB:Database Password=CHANGE_ME;");
+            }
+            try
+            {
+                this.sqlceCon.Open();
+                return true;
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine("DataBaseMysql Open(string conn)" + exception.Message);
+                throw new Exception("1001:" + exception.Message);
+            }
+        }
+
+        public void Close()
+        {
+            try
+            {
+                this.sqlceCon.Close();
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine("DataBaseMysql Close()" + exception.Message);
+            }
+        }
+
+        public DataTable Query(string sqlstr)
+        {
+            // Clears rows but keeps columns, so a later query with different columns is filled
+            // into the old schema.
+            this.dt.Rows.Clear();
+            try
+            {
+                this.sql = sqlstr;
+                // The SQL text is run as given, so callers must build it from values they control.
+                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
+                new MySqlCommandBuilder(this.sqlceDA).ToString();
+                this.sqlceDA.Fill(this.dt);
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine("DataBaseMysql Query()" + sqlstr + " " + exception.Message);
+            }
+            return this.dt;
+        }
+
+        public int DoSql(string sqlstr)
+        {
+            try
+            {
+                this.sql = sqlstr;
+                // The transaction is attached to the old command object and the new command
+                // created next never gets it; Commit still ends the connection's transaction.
+                this.sqltranssaction = this.sqlceCon.BeginTransaction();
+                this.sqlCeCom.Transaction = this.sqltranssaction;
+                this.sqlCeCom = new MySqlCommand(this.sql, this.sqlceCon);
+                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
+                // A failure here leaves the transaction open and uncommitted, and the error is
+                // rethrown as "1004:".
+                int num = this.sqlCeCom.ExecuteNonQuery();
+                this.sqltranssaction.Commit();
+                return num;
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine("DataBaseMysql DoSql()" + sqlstr + " " + exception.Message);
+                throw new Exception("1004:" + exception.Message);
+            }
+        }
+
+        public long DoInsert(string sqlstr)
+        {
+            try
+            {
+                this.sql = sqlstr;
+                this.sqltranssaction = this.sqlceCon.BeginTransaction();
+                this.sqlCeCom.Transaction = this.sqltranssaction;
+                this.sqlCeCom = new MySqlCommand(this.sql, this.sqlceCon);
+                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
+                int num = this.sqlCeCom.ExecuteNonQuery();
+                this.sqltranssaction.Commit();
+                // LastInsertedId is the auto-increment id from this command, so it only has
+                // meaning for an INSERT into a table with such a column.
+                return this.sqlCeCom.LastInsertedId;
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine("DataBaseMysql DoInsert()" + sqlstr + " " + exception.Message);
+                throw new Exception("1004:" + exception.Message);
+            }
+        }
+
+        /// <summary>
+        /// Table and column names are joined into the text; only the value is sent as a parameter.
+        /// </summary>
+        public DataTable Query(string tableName, string rowid, string value)
+        {
+            try
+            {
+                this.sql = "select * from [" + tableName + "] where " + rowid + "=@value";
+                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
+                this.sqlceDA.SelectCommand.Parameters.AddWithValue("@value", value);
+                new MySqlCommandBuilder(this.sqlceDA).ToString();
+                // Unlike Query(string), this does not clear dt first, so rows add to whatever the
+                // table already holds.
+                this.sqlceDA.Fill(this.dt);
+            }
+            catch (Exception exception)
+            {
+                Console.WriteLine("DataBaseMysql  Query(string tableName, string rowid, string value) " + exception.Message);
+                throw new Exception("1011:" + exception.Message);
+            }
+            return this.dt;
+        }
+
+        public DataTable QueryRiq(string tableName, string jh, string rq)
+        {
+            try
+            {
+                this.sql = "select * from [" + tableName + "] where jh=@jh and csrq=@rq";
+                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
+                this.sqlceDA.SelectCommand.Parameters.AddWithValue("@jh", jh);
+                this.sqlceDA.SelectCommand.Parameters.AddWithValue("@rq", rq);
+                new MySqlCommandBuilder(this.sqlceDA).ToString();
+                // Also fills the shared dt without clearing, so results pile up across calls.
+                this.sqlceDA.Fill(this.dt);
+            }
+            catch (Exception exception)
+            {
+                throw new Exception("1012:" + exception.Message);
+            }
+            return this.dt;
+        }
+
+        public int UpdateTable(DataTable tableName, string sqlstring)
+        {
+            int num = 0;
+            try
+            {
+                this.sql = sqlstring;
+                // From here on the caller's table becomes the shared dt, so later Query calls
+                // clear and refill the caller's object.
+                this.dt = tableName;
+                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
+                // The builder generates the insert, update and delete commands from the select,
+                // which requires the select to return a primary key.
+                new MySqlCommandBuilder(this.sqlceDA).ToString();
+                // Returns the number of rows written back for added, changed or deleted rows.
+                num = this.sqlceDA.Update(this.dt);
+            }
+            catch (Exception exception)
+            {
+                throw new Exception("1013:" + exception.Message);
+            }
+            return num;
+        }
+    }
+}

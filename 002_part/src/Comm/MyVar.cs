@@ -1,0 +1,145 @@
+namespace 抖音弹幕姬.Comm
+{
+    using Newtonsoft.Json.Linq;
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.IO;
+    using System.Net;
+    using System.Text;
+
+    public static class MyVar
+    {
+        public static string DataBaseString = "Database=douyin;Data Source=203.0.113.10;Port=3306;User Id=app_user;Password=CHANGE_ME;charset=utf8;pooling=true;max pool size=2048;Allow User Variables=True";
+
+        public static string URL = @"http://203.0.113.10:8080";
+
+
+        /// <summary>
+        /// Never throws: any failure comes back as text starting with "错误：", so callers must check
+        /// for that prefix.
+        /// </summary>
+        public static string SendRequest(string url, Encoding encoding)
+        {
+            string result;
+
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            request.Proxy = null;
+            request.Method = "GET";//访问方式 get post
+            request.KeepAlive = false;
+            // Redirects are not followed; a 3xx response is treated as an error and reaches the
+            // catch.
+            request.AllowAutoRedirect = false;
+            request.Timeout = 3000;  //设置超时时间
+            request.UserAgent = "user-agent: Mozilla/5.0 (Windows NT 10.0; WOW64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/75.0.3770.100 Safari/537.36";
+            try
+            {
+                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                StreamReader reader = new StreamReader(response.GetResponseStream(), encoding);
+                result = reader.ReadToEnd();
+                return result;
+            }
+            catch (Exception ex)
+            {
+
+                result = "错误：" + ex.Message;
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// Opens a fresh connection per call; if Open fails, Query only logs and an empty table is
+        /// returned.
+        /// </summary>
+        public static DataTable Query(string sql)
+        {
+            DataBaseMysql dataBaseMysql = new DataBaseMysql();
+            dataBaseMysql.Open();
+            DataTable dataTable = dataBaseMysql.Query(sql);
+            dataBaseMysql.Close();
+            return dataTable;
+        }
+
+        /// <summary>
+        /// Retries up to 20 times until the response type reports mp3, then moves the file to
+        /// mpePath; Speed is not used.
+        /// </summary>
+        public static string getBaiduVoce(string resive, int Speed, int type, string mpePath)
+        {
+            try
+            {
+                int cou = 0;
+                while (cou < 20)
+                {
+                    // The text is put in the query unescaped, so characters such as & or # change
+                    // the request.
+                    string url = "https://tts.baidu.com/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=17&per=" + type + "&tex=" + resive;
+                    string filePath = @"D:\1.mp3";
+                    // Append mode means every failed try adds to the same file, so a later success
+                    // moves earlier non-audio bytes along with it.
+                    FileStream mp3File = new FileStream(filePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
+                    HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
+                    req.Timeout = 3000;
+                    HttpWebResponse res = req.GetResponse() as HttpWebResponse;
+                    Stream stream = res.GetResponseStream();
+                    byte[] buffer = new byte[1024];
+                    int c = stream.Read(buffer, 0, buffer.Length);
+                    while (c > 0)
+                    {
+                        mp3File.Write(buffer, 0, c);
+                        c = stream.Read(buffer, 0, buffer.Length);
+                    }
+                    mp3File.Close();
+                    stream.Close();
+                    //判断文件内容
+                    if (res.ContentType.Contains("mp3"))
+                    {
+                        // Throws if mpePath already exists; the message is then returned instead
+                        // of "ok".
+                        File.Move(filePath, mpePath);
+                        break;
+                    }
+                    cou++;
+                }
+                // Also returns "ok" after 20 tries without an mp3 reply.
+                return "ok";
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// 获取音乐文件列表
+        /// </summary>
+        /// <param name="path"></param>
+        /// <returns></returns>
+        public static List<FileInfo> GetInfo(string path)
+        {
+            try
+            {
+                List<FileInfo> f = new List<FileInfo>();
+                string[] ff = Directory.GetFileSystemEntries(path);
+                foreach (string f1 in ff)
+                {
+                    FileInfo fileInfo = new FileInfo(f1);
+                    // An extension is never a single space, so every entry, folders included, is
+                    // added.
+                    if (fileInfo.Extension != " ")
+                    {
+                        f.Add(fileInfo);
+                    }
+                }
+                return f;
+            }
+            catch (Exception err)
+            {
+                throw err;
+            }
+        }
+
+    }
+
+
+}

@@ -1,0 +1,13 @@
+namespace 抖音弹幕姬.Comm
+{
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Holds a name and version string pair.
+    /// </summary>
+    public class TVer
+    {
+        public string name;
+        public string ver;
+    }
+}

@@ -1,0 +1,14 @@
+namespace 抖音弹幕姬.Comm
+{
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Holds the voice type, volume and speed for speech.
+    /// </summary>
+    public class TVoice
+    {
+        public int VoiceType;
+        public int Volume;
+        public int Speed;
+    }
+}
