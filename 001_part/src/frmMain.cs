@@ -383,7 +383,7 @@ namespace 抖音倒计时
                     else if (sw < 0)
                     {
                         Mp3Helper.PlayMp3(Application.StartupPath + "\\设置\\减时.mp3");
-                        txtGift.Text = txtDelTime.Text.Replace("[昵称]", nickName).Replace("[时间]", (sw * Math.Abs(int.Parse(num))).ToString());
+                        txtGift.Text = txtDelTime.Text.Replace("[昵称]", nickName).Replace("[时间]", Math.Abs(sw * int.Parse(num)).ToString());
                     }
                     CoolSW = DateTime.Now;
                     txtGift.Visible = true;
@@ -835,7 +835,7 @@ namespace 抖音倒计时
                 string raw = Convert.ToBase64String(ms.ToArray());
                 GiftInfo n = new GiftInfo();
                 //文件名格式：价格-礼物名-String64
-                string name = files[i].FullName.Split('\\')[files[i].FullName.Split('\\').Length - 1].Replace(".png", "");
+                string name = files[i].Name.Replace(".png", "");
                 n.Name = name.Split('-')[1];
                 n.String64 = name.Split('-')[2];
                 lstGiftImg.Add(n);

@@ -491,7 +491,7 @@ namespace 抖音弹幕姬
                 foreach (FileInfo f in files)
                 {
                     //two image files
-                    if (ImageCompareString(Image.FromFile(Application.StartupPath + @"\tmp28.png"), Image.FromFile(f.FullName)))
+                    if (ImageCompareString(Image.FromFile(Path.Combine(Application.StartupPath, "tmp28.png")), Image.FromFile(f.FullName)))
                     {
                         imgname = f.Name.Replace(".png", "");
                         break;
@@ -538,7 +538,7 @@ namespace 抖音弹幕姬
             //遍历所有文件
             System.IO.FileInfo[] files = directory.GetFiles();
 
-            string tmpPath = Application.StartupPath + @"\tmp.png";
+            string tmpPath = Path.Combine(Application.StartupPath, "tmp.png");
             string imgname = "";
             foreach(FileInfo f in files)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -9,10 +10,10 @@ namespace 抖音倒计时.Comm
 {
     public static class MyVar
     {
-        public static string DataBaseString = "Database=douyin;Data Source=203.0.113.10;Port=3306;User Id=<DB_USER>;Password=<DB_PASSWORD>;charset=utf8;pooling=true;max pool size=2048;Allow User Variables=True";
+        public static string DataBaseString = ConfigurationManager.AppSettings["DataBaseString"] ?? "Database=douyin;Data Source=203.0.113.10;Port=3306;User Id=<DB_USER>;Password=<DB_PASSWORD>;charset=utf8;pooling=true;max pool size=2048;Allow User Variables=True";
 
 
-        public static string URL = "http://203.0.113.10:8080";
+        public static string URL = ConfigurationManager.AppSettings["URL"] ?? "http://203.0.113.10:8080";
         public static int TimeDown = 0;
 
         [System.Runtime.InteropServices.DllImport("kernel32")]

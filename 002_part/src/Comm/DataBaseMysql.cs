@@ -168,7 +168,7 @@ namespace 抖音弹幕姬.Comm
         {
             try
             {
-                this.sql = "select * from [" + tableName + "] where " + rowid + "=@value";
+                this.sql = "select * from `" + tableName + "` where " + rowid + "=@value";
                 this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
                 this.sqlceDA.SelectCommand.Parameters.AddWithValue("@value", value);
                 new MySqlCommandBuilder(this.sqlceDA).ToString();
@@ -188,7 +188,7 @@ namespace 抖音弹幕姬.Comm
         {
             try
             {
-                this.sql = "select * from [" + tableName + "] where jh=@jh and csrq=@rq";
+                this.sql = "select * from `" + tableName + "` where jh=@jh and csrq=@rq";
                 this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
                 this.sqlceDA.SelectCommand.Parameters.AddWithValue("@jh", jh);
                 this.sqlceDA.SelectCommand.Parameters.AddWithValue("@rq", rq);

@@ -3,6 +3,7 @@ namespace 抖音弹幕姬.Comm
     using Newtonsoft.Json.Linq;
     using System;
     using System.Collections.Generic;
+    using System.Configuration;
     using System.Data;
     using System.IO;
     using System.Net;
@@ -10,9 +11,11 @@ namespace 抖音弹幕姬.Comm
 
     public static class MyVar
     {
-        public static string DataBaseString = "Database=douyin;Data Source=203.0.113.10;Port=3306;User Id=app_user;Password=CHANGE_ME;charset=utf8;pooling=true;max pool size=2048;Allow User Variables=True";
+        public static string DataBaseString = ConfigurationManager.AppSettings["DataBaseString"] ?? "Database=douyin;Data Source=203.0.113.10;Port=3306;User Id=app_user;Password=CHANGE_ME;charset=utf8;pooling=true;max pool size=2048;Allow User Variables=True";
 
-        public static string URL = @"http://203.0.113.10:8080";
+        public static string URL = ConfigurationManager.AppSettings["URL"] ?? @"http://203.0.113.10:8080";
+
+        public static string SpeechURL = ConfigurationManager.AppSettings["SpeechURL"] ?? "https://tts.baidu.com";
 
 
         /// <summary>
@@ -62,7 +65,7 @@ namespace 抖音弹幕姬.Comm
 
         /// <summary>
         /// Retries up to 20 times until the response type reports mp3, then moves the file to
-        /// mpePath; Speed is not used.
+        /// mpePath and returns "ok"; "no" when no try gave mp3. Speed is not used.
         /// </summary>
         public static string getBaiduVoce(string resive, int Speed, int type, string mpePath)
         {
@@ -71,13 +74,9 @@ namespace 抖音弹幕姬.Comm
                 int cou = 0;
                 while (cou < 20)
                 {
-                    // The text is put in the query unescaped, so characters such as & or # change
-                    // the request.
-                    string url = "https://tts.baidu.com/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=17&per=" + type + "&tex=" + resive;
+                    string url = SpeechURL + "/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=17&per=" + type + "&tex=" + Uri.EscapeDataString(resive);
                     string filePath = @"D:\1.mp3";
-                    // Append mode means every failed try adds to the same file, so a later success
-                    // moves earlier non-audio bytes along with it.
-                    FileStream mp3File = new FileStream(filePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
+                    FileStream mp3File = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
                     req.Timeout = 3000;
                     HttpWebResponse res = req.GetResponse() as HttpWebResponse;
@@ -97,12 +96,11 @@ namespace 抖音弹幕姬.Comm
                         // Throws if mpePath already exists; the message is then returned instead
                         // of "ok".
                         File.Move(filePath, mpePath);
-                        break;
+                        return "ok";
                     }
                     cou++;
                 }
-                // Also returns "ok" after 20 tries without an mp3 reply.
-                return "ok";
+                return "no";
             }
             catch (Exception ex)
             {
