@@ -788,6 +788,7 @@ namespace 抖音倒计时
                 else
                 {
                     Close();
+                    return;
                 }
             }
             FreshGiftList();

@@ -69,7 +69,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
             else:
                 self.answer(200, "application/json", json.dumps({"err_no": 500, "err_msg": "notsupport."}).encode())
         elif url.path.endswith(".png"):
-            self.answer(200, "image/png", png(url.path))
+            self.answer(200, "image/png", png(urllib.parse.unquote(url.path)))
         else:
             self.answer(404, "text/plain", b"not found")
 

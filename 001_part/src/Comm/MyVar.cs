@@ -49,11 +49,12 @@ namespace 抖音倒计时.Comm
                 //从HttpWebResponse响应对象中拿到一个输入流，将服务器返回的数据取出来
                 StreamReader stream = new StreamReader(response.GetResponseStream(), encoding);
                 //页面的内容
-                
-                return stream.ReadToEnd();
+                // Closing the response frees its connection for the next request.
+                using (response) return stream.ReadToEnd();
             }
             catch (Exception ex)
             {
+                (ex as WebException)?.Response?.Close();
                 return "错误：" + ex.Message;
             }
         }

@@ -39,11 +39,13 @@ namespace 抖音弹幕姬.Comm
             {
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 StreamReader reader = new StreamReader(response.GetResponseStream(), encoding);
-                result = reader.ReadToEnd();
+                // Closing the response frees its connection for the next request.
+                using (response) result = reader.ReadToEnd();
                 return result;
             }
             catch (Exception ex)
             {
+                (ex as WebException)?.Response?.Close();
 
                 result = "错误：" + ex.Message;
                 return result;
@@ -75,7 +77,7 @@ namespace 抖音弹幕姬.Comm
                 while (cou < 20)
                 {
                     string url = SpeechURL + "/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=17&per=" + type + "&tex=" + Uri.EscapeDataString(resive);
-                    string filePath = @"D:\1.mp3";
+                    string filePath = @"D:\1.mp3".Replace('\\', Path.DirectorySeparatorChar);
                     FileStream mp3File = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
                     req.Timeout = 3000;
