@@ -216,15 +216,15 @@ public class CountdownTests : IDisposable
     [Fact]
     public void GiftInTheChatAddsItsTableTimeTimesItsCount()
     {
-        Kit.SaveBlankImage("1-玫瑰-rose.png");
+        Kit.SaveBlankImage("1-小心心-heart.png");
         frmMain form = Open();
         Kit.Click(form, "btnStart_BtnClick");
-        Kit.Page(Kit.GiftLine("g1", "小明", "rose", 3) + Kit.End);
+        Kit.Page(Kit.GiftLine("g1", "小明", "heart", 3) + Kit.End);
         Tick(form, "timerMessage");
-        Assert.Equal(30 * 60 + 180, MyVar.TimeDown);
-        Assert.Equal("感谢 小明 为主播添加了180秒", Text(form, "txtGift"));
+        Assert.Equal(30 * 60 + 30, MyVar.TimeDown);
+        Assert.Equal("感谢 小明 为主播添加了30秒", Text(form, "txtGift"));
         Tick(form, "timerMessage");
-        Assert.Equal(30 * 60 + 180, MyVar.TimeDown);
+        Assert.Equal(30 * 60 + 30, MyVar.TimeDown);
     }
 
     [Fact]

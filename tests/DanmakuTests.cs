@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -39,6 +40,17 @@ public class DanmakuTests : IDisposable
         Kit.Get<ComboBox>(form, "cmbVoiceType").SelectedIndex = 0;
         Kit.Click(form, "btnDone_Click");
         return form;
+    }
+
+    /// <summary>What is sent to the speech service while reading runs with the options.</summary>
+    private static List<string> Spoken(Action<frmMain> reading, params string[] options)
+    {
+        using (FakeServer speech = FakeServer.Speech())
+        {
+            MyVar.SpeechURL = FakeServer.Url;
+            reading(Start(options));
+            return speech.Texts;
+        }
     }
 
     /// <summary>Shows the page, lets the reading timer take it and waits until the speech ends.</summary>
@@ -101,66 +113,40 @@ public class DanmakuTests : IDisposable
     [Fact]
     public void EntryAtTheWelcomeLevelIsWelcomedByItsChineseName()
     {
-        using (FakeServer speech = FakeServer.Speech())
-        {
-            MyVar.SpeechURL = FakeServer.Url;
-            frmMain form = Start("chkWelcome");
-            Read(form, Kit.EntryLine("w1", "小明abc", 10));
-            Assert.Equal(new[] { "欢迎小明" }, speech.Texts);
-        }
+        Assert.Equal(new[] { "欢迎小明" }, Spoken(form => Read(form, Kit.EntryLine("w1", "小明abc", 10)), "chkWelcome"));
     }
 
     [Fact]
     public void EntryBelowTheLevelOrFromABlacklistedNameIsNotWelcomed()
     {
         File.WriteAllText(NickNames, "小黑\n");
-        using (FakeServer speech = FakeServer.Speech())
+        Assert.Equal(new[] { "欢迎小白" }, Spoken(form =>
         {
-            MyVar.SpeechURL = FakeServer.Url;
-            frmMain form = Start("chkWelcome");
             Read(form, Kit.EntryLine("w1", "小红", 9) + Kit.EntryLine("w2", "小黑", 30));
             Read(form, Kit.EntryLine("w3", "小白", 11));
-            Assert.Equal(new[] { "欢迎小白" }, speech.Texts);
-        }
+        }, "chkWelcome"));
     }
 
     [Fact]
     public void GiftIsThankedByTheNameOfItsImageInGift()
     {
         Kit.SaveImage("rose", "玫瑰.png");
-        using (FakeServer speech = FakeServer.Speech())
-        {
-            MyVar.SpeechURL = FakeServer.Url;
-            frmMain form = Start("chkGift");
-            Read(form, Kit.GiftLine("g1", "小明abc", "rose", 2));
-            Assert.Equal(new[] { "谢谢小明送的玫瑰" }, speech.Texts);
-        }
+        Assert.Equal(new[] { "谢谢小明送的玫瑰" }, Spoken(form => Read(form, Kit.GiftLine("g1", "小明abc", "rose", 2)), "chkGift"));
     }
 
     [Fact]
     public void UnknownGiftIsThankedPlainlyAndOverlayGiftImagesAreSaved()
     {
         Kit.SaveImage("rose", "玫瑰.png");
-        using (FakeServer speech = FakeServer.Speech())
-        {
-            MyVar.SpeechURL = FakeServer.Url;
-            frmMain form = Start("chkGift");
-            Read(form, Kit.Overlay("小红", "heart", "小心心") + Kit.Overlay("小红", "rose", "玫瑰") + Kit.GiftLine("g1", "小红", "ufo", 1));
-            Assert.Equal(new[] { "谢谢送给主播的礼物" }, speech.Texts);
-            Assert.Equal(new[] { "小心心.png", "玫瑰.png" }, Directory.GetFiles(Path.Combine(Kit.Dir, "gift")).Select(Path.GetFileName).OrderBy(name => name));
-        }
+        string page = Kit.Overlay("小红", "heart", "小心心") + Kit.Overlay("小红", "rose", "玫瑰") + Kit.GiftLine("g1", "小红", "ufo", 1);
+        Assert.Equal(new[] { "谢谢送给主播的礼物" }, Spoken(form => Read(form, page), "chkGift"));
+        Assert.Equal(new[] { "小心心.png", "玫瑰.png" }, Directory.GetFiles(Path.Combine(Kit.Dir, "gift")).Select(Path.GetFileName).OrderBy(name => name));
     }
 
     [Fact]
     public void ChatMessageIsReadWithItsNickname()
     {
-        using (FakeServer speech = FakeServer.Speech())
-        {
-            MyVar.SpeechURL = FakeServer.Url;
-            frmMain form = Start("chkMess", "chkNickName");
-            Read(form, Kit.ChatLine("c1", "小红", "你好"));
-            Assert.Equal(new[] { "小红说：你好" }, speech.Texts);
-        }
+        Assert.Equal(new[] { "小红说：你好" }, Spoken(form => Read(form, Kit.ChatLine("c1", "小红", "你好")), "chkMess", "chkNickName"));
     }
 
     [Fact]
@@ -168,10 +154,8 @@ public class DanmakuTests : IDisposable
     {
         File.WriteAllText(NickNames, "小黑\n");
         File.WriteAllText(KeyWords, "广告\n");
-        using (FakeServer speech = FakeServer.Speech())
+        Assert.Equal(new[] { "你好", "小红对小明说：吃了吗" }, Spoken(form =>
         {
-            MyVar.SpeechURL = FakeServer.Url;
-            frmMain form = Start("chkMess", "chkAiTa");
             form.Message("c1", "0", Kit.ChatLine("c1", "小红", "你好"));
             form.Message("c2", "0", Kit.ChatLine("c2", "小红", "@小明 吃了吗"));
             form.Message("c3", "0", Kit.ChatLine("c3", "小黑", "我来了"));
@@ -179,8 +163,7 @@ public class DanmakuTests : IDisposable
             Kit.Get<CheckBox>(form, "chkAiTa").Checked = false;
             form.Message("c5", "0", Kit.ChatLine("c5", "小红", "@小明 在吗"));
             Kit.WaitFor(() => form.content == "");
-            Assert.Equal(new[] { "你好", "小红对小明说：吃了吗" }, speech.Texts);
-        }
+        }, "chkMess", "chkAiTa"));
     }
 
     [Fact]
