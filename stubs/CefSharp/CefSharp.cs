@@ -38,7 +38,7 @@ namespace CefSharp
     public interface IWindowInfo { }
     public interface IBrowserSettings { }
 
-    public enum WindowOpenDisposition { Unknown, CurrentTab, NewForegroundTab, NewBackgroundTab, NewPopup, NewWindow }
+    public enum WindowOpenDisposition { Unknown }
 
     public interface IWebBrowser
     {

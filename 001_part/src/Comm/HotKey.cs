@@ -12,11 +12,7 @@ namespace 抖音倒计时.Comm
         [Flags]
         public enum KeyModifiers
         {
-            None = 0,
-            Alt = 1,
-            Ctrl = 2,
-            Shift = 4,
-            WindowsKey = 8
+            Alt = 1
         }
 
         [DllImport("user32", SetLastError = true)]
