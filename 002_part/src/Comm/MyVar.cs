@@ -77,6 +77,7 @@ namespace 抖音弹幕姬.Comm
                 while (cou < 20)
                 {
                     string url = SpeechURL + "/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=17&per=" + type + "&tex=" + Uri.EscapeDataString(resive);
+                    // Drive D: on Windows; elsewhere the folder "D:" in the working directory.
                     string filePath = @"D:\1.mp3".Replace('\\', Path.DirectorySeparatorChar);
                     FileStream mp3File = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
