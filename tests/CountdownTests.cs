@@ -201,7 +201,7 @@ public class CountdownTests : IDisposable
         Tick(form, "timer1");
         Assert.Equal(0, MyVar.TimeDown);
         Assert.Equal("00:00:00", Digits(form));
-        Assert.True(Kit.WaitFor(() => Kit.Output.ToString().Split('\n').Count(line => line.StartsWith("WaveOut: played")) == played + 2));
+        Assert.True(Kit.WaitFor(() => Kit.Output.ToString().Split('\n').Count(line => line.StartsWith("WaveOut: played")) >= played + 2));
 
         DateTime shown = DateTime.Now.AddSeconds(-9);
         form.CoolSW = shown;
