@@ -97,11 +97,25 @@ public class CountdownTests : IDisposable
             using (new FakeServer("application/json", Encoding.UTF8.GetBytes("[{\"name\":\"抖音倒计时.exe\",\"ver\":\"1.0.0.1\"}]")))
             {
                 MyVar.URL = FakeServer.Url;
+                bool asked = false;
+                Timer guard = new Timer { Interval = 200 };
+                guard.Tick += (sender, e) =>
+                {
+                    foreach (Form dialog in Application.OpenForms.OfType<frmLoginCode>().ToList())
+                    {
+                        asked = true;
+                        dialog.Close();
+                    }
+                };
+                guard.Start();
                 frmMain form = Kit.Keep(new frmMain());
-                IntPtr handle = form.Handle;
-                form.ShengJi();
+                Kit.Click(form, "frmMain_Load");
+                // Mono raises Shown even for a form that Load closed.
+                Kit.Click(form, "frmMain_Shown");
+                guard.Dispose();
                 Assert.True(Kit.WaitFor(() => File.Exists(marker)));
                 Assert.True(form.IsDisposed);
+                Assert.False(asked);
             }
         }
         finally

@@ -184,12 +184,16 @@ public static class Kit
 /// <summary>A local HTTP server that answers every request with one body and records the requests.</summary>
 public sealed class FakeServer : IDisposable
 {
-    public const string Url = "http://127.0.0.1:18090";
+    private static int port = 18090;
     public readonly List<string> Texts = new List<string>();
     private readonly HttpListener listener = new HttpListener();
 
+    /// <summary>The address of the server started last; each gets a port of its own.</summary>
+    public static string Url { get; private set; }
+
     public FakeServer(string contentType, byte[] body)
     {
+        Url = "http://127.0.0.1:" + port++;
         listener.Prefixes.Add(Url + "/");
         listener.Start();
         new Thread(() =>

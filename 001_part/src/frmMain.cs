@@ -762,6 +762,11 @@ namespace 抖音倒计时
 
         private void frmMain_Shown(object sender, EventArgs e)
         {
+            // A form that Load closed for an update is not shown (Mono raises Shown all the same).
+            if (IsDisposed)
+            {
+                return;
+            }
             FileStream fs = new FileStream("Set.data", FileMode.OpenOrCreate);
             string logincode = "";
             BinaryFormatter bf = new BinaryFormatter();

@@ -946,6 +946,11 @@ namespace 抖音弹幕姬
 
         private void frmMain_Shown(object sender, EventArgs e)
         {
+            // A form that Load closed for an update is not shown (Mono raises Shown all the same).
+            if (IsDisposed)
+            {
+                return;
+            }
             FileStream aFile1 = new FileStream("Set.data", FileMode.OpenOrCreate);
             BinaryFormatter aBinaryFormat1 = new BinaryFormatter();
             string dCode = "";
