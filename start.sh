@@ -9,7 +9,7 @@ case "${1:-}" in
   danmaku) dir=002_part/src; exe=抖音弹幕姬.exe ;;
   *) echo "usage: bash start.sh countdown|danmaku" >&2; exit 2 ;;
 esac
-[ -f "$dir/bin/Debug/net48/$exe" ] || dotnet build "$dir" -v q -nologo
+dotnet build "$dir" -v q -nologo > /dev/null
 if ! (exec 3<>/dev/tcp/127.0.0.1/18080) 2>/dev/null; then
   python3 stubs/server/server.py > /tmp/standin-server.log 2>&1 &
   sleep 1
