@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using CefSharp;
 using CefSharp.WinForms;
 using 抖音弹幕姬.Comm;
+using 抖音倒计时.Comm;
 using NAudio.Wave;
 using Newtonsoft.Json;
 using System.Drawing;
