@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Starts one of the programs: bash start.sh countdown | danmaku
-# Starts the stand-in server when it is not running, and runs the program from its output folder
-# under the current display, with its working directory (Voice.data, Set.data, D:) beside it.
+# Has Mono trust the stand-in image host's certificate, starts the stand-in server when it is not
+# running, and runs the program from its output folder under the current display, with its working
+# directory (Voice.data, Set.data, D:) beside it.
 set -euo pipefail
 cd "$(dirname "$0")"
 case "${1:-}" in
@@ -10,6 +11,7 @@ case "${1:-}" in
   *) echo "usage: bash start.sh countdown|danmaku" >&2; exit 2 ;;
 esac
 dotnet build "$dir" -v q -nologo > /dev/null
+cert-sync --user "$(python3 stubs/server/server.py --cert)" > /dev/null
 if ! (exec 3<>/dev/tcp/127.0.0.1/18080) 2>/dev/null; then
   python3 stubs/server/server.py > /tmp/standin-server.log 2>&1 &
   sleep 1

@@ -27,8 +27,6 @@ public static class Kit
     {
         Environment.CurrentDirectory = Dir;
         Environment.SetEnvironmentVariable("CEF_STANDIN_PAGE", PageFile);
-        // The stand-in image host has a self-signed certificate.
-        ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
         TextWriter console = Console.Out;
         Console.SetOut(TextWriter.Synchronized(new Tee(Output, console)));
     }

@@ -9,6 +9,7 @@
   from the path, standing for the live room's image host (self-signed certificate)
 
 Usage: server.py [http port] [tls port]   (defaults 18080 and 18443)
+       server.py --cert                   (makes the certificate if needed and prints its path)
 """
 import hashlib
 import http.server
@@ -74,12 +75,18 @@ class Handler(http.server.BaseHTTPRequestHandler):
             self.answer(404, "text/plain", b"not found")
 
 
-def serve_tls(port):
+def certificate():
+    """The image host's certificate (key beside it), made once; the scripts have Mono trust it."""
     cert = os.path.join(tempfile.gettempdir(), "standin-server-cert.pem")
     if not os.path.exists(cert):
         subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "3650",
                         "-subj", "/CN=127.0.0.1", "-addext", "subjectAltName=IP:127.0.0.1",
                         "-keyout", cert, "-out", cert], check=True, capture_output=True)
+    return cert
+
+
+def serve_tls(port):
+    cert = certificate()
     server = http.server.ThreadingHTTPServer(("127.0.0.1", port), Handler)
     context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
     context.load_cert_chain(cert)
@@ -88,6 +95,9 @@ def serve_tls(port):
 
 
 if __name__ == "__main__":
+    if sys.argv[1:] == ["--cert"]:
+        print(certificate())
+        sys.exit()
     http_port = int(sys.argv[1]) if len(sys.argv) > 1 else 18080
     tls_port = int(sys.argv[2]) if len(sys.argv) > 2 else 18443
     threading.Thread(target=serve_tls, args=(tls_port,), daemon=True).start()
