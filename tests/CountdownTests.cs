@@ -217,6 +217,20 @@ public class CountdownTests : IDisposable
         Assert.Equal("00:00:00", Digits(form));
         Assert.True(Kit.WaitFor(() => Kit.Output.ToString().Split('\n').Count(line => line.StartsWith("WaveOut: played")) >= played + 2));
 
+        // A zero sound that cannot be played leaves the program running.
+        string sound = Path.Combine(Kit.Dir, "设置", "回零.mp3");
+        File.Move(sound, sound + ".away");
+        try
+        {
+            MyVar.TimeDown = 1;
+            Tick(form, "timer1");
+            Assert.True(Kit.WaitFor(() => Kit.Output.ToString().Contains("播放：")));
+        }
+        finally
+        {
+            File.Move(sound + ".away", sound);
+        }
+
         DateTime shown = DateTime.Now.AddSeconds(-9);
         form.CoolSW = shown;
         Tick(form, "timer1");
@@ -233,6 +247,10 @@ public class CountdownTests : IDisposable
         Kit.SaveBlankImage("1-小心心-heart.png");
         frmMain form = Open();
         Kit.Click(form, "btnStart_BtnClick");
+        // The page's last item is passed over until another follows it.
+        Kit.Page(Kit.GiftLine("g1", "小明", "heart", 3));
+        Tick(form, "timerMessage");
+        Assert.Equal(30 * 60, MyVar.TimeDown);
         Kit.Page(Kit.GiftLine("g1", "小明", "heart", 3) + Kit.End);
         Tick(form, "timerMessage");
         Assert.Equal(30 * 60 + 30, MyVar.TimeDown);

@@ -131,7 +131,12 @@ public class DanmakuTests : IDisposable
     public void GiftIsThankedByTheNameOfItsImageInGift()
     {
         Kit.SaveImage("rose", "玫瑰.png");
-        Assert.Equal(new[] { "谢谢小明送的玫瑰" }, Spoken(form => Read(form, Kit.GiftLine("g1", "小明abc", "rose", 2)), "chkGift"));
+        Assert.Equal(new[] { "谢谢小明送的玫瑰", "谢谢送给主播的礼物" }, Spoken(form =>
+        {
+            Read(form, Kit.GiftLine("g1", "小明abc", "rose", 2));
+            // An image that cannot be fetched names no gift.
+            Read(form, Kit.GiftLine("g2", "小红", "rose", 1).Replace(".png~tplv-obj.png", ""));
+        }, "chkGift"));
     }
 
     [Fact]

@@ -1,4 +1,6 @@
+using System;
 using System.Data;
+using System.Linq;
 using Xunit;
 using 抖音弹幕姬.Comm;
 
@@ -19,6 +21,22 @@ public class DatabaseTests
         Assert.Equal(1, db.UpdateTable(table, "select * from MessageLog where Id=" + id));
         db.Close();
         Assert.Equal("丙", MyVar.Query("select MessContent from MessageLog where Id=" + id).Rows[0][0]);
+    }
+
+    [Fact]
+    public void FailedStatementIsRolledBackAndEachQueryAnswersOnlyItsOwnRows()
+    {
+        DataBaseMysql db = new DataBaseMysql();
+        Assert.True(db.Open(MyVar.DataBaseString));
+        long first = db.DoInsert("insert into MessageLog (MessTime,MessType,MessContent) values (now(),'测试','甲')");
+        long second = db.DoInsert("insert into MessageLog (MessTime,MessType,MessContent) values (now(),'测试','乙')");
+        Assert.StartsWith("1004:", Assert.Throws<Exception>(() => db.DoSql("insert into NoSuchTable values (1)")).Message);
+        Assert.Equal(1, db.DoSql("update MessageLog set MessContent='丙' where Id=" + first));
+        Assert.Single(db.Query("MessageLog", "Id", first.ToString()).Rows);
+        Assert.Equal("乙", db.Query("MessageLog", "Id", second.ToString()).Rows.Cast<DataRow>().Single()["MessContent"]);
+        Assert.Equal(1L, db.Query("select count(*) from MessageLog where Id=" + second).Rows[0][0]);
+        Assert.Throws<Exception>(() => db.Query("select * from NoSuchTable"));
+        db.Close();
     }
 
     [Fact]

@@ -202,7 +202,8 @@ namespace 抖音倒计时
                                                 //避免重复解析
                                                 try
                                                 {
-                                                    if (!DataIdHistory.Contains(data_id))
+                                                    // The last item is read once another follows it.
+                                                    if (!DataIdHistory.Contains(data_id) && i < datas.Length - 1)
                                                     {
                                                         DataIdHistory += data_id + "\r\n";
                                                         if (datas[i].Contains("来了") || i == datas.Length - 1)//进场消息不处理
@@ -354,7 +355,7 @@ namespace 抖音倒计时
                 {
                     string giftImagUrl = "";
                     string giftName = "";
-                    string sec = "";
+                    string sec = "0";
                     string num = giftArr[1].Split('<')[0];
                     string[] imgsArr = html.Replace("~", "").Replace("https:", "^").Split('^');
                     giftImagUrl = "https:" + imgsArr[imgsArr.Length - 1].Split('"')[0].Replace("tplv", "~tplv");
@@ -497,6 +498,11 @@ namespace 抖音倒计时
             {
                 string b = a.ToString();
             }
+            finally
+            {
+                //释放
+                imgStream?.Close();
+            }
             return sssV;
         }
 
@@ -508,6 +514,7 @@ namespace 抖音倒计时
             Application.DoEvents();
             MemoryStream ms = new MemoryStream();
             wh.Save(ms, ImageFormat.Png);
+            wh.Dispose();
             string raw = Convert.ToBase64String(ms.ToArray());
             foreach (GiftInfo l in lstGiftImg)
             {
@@ -526,12 +533,18 @@ namespace 抖音倒计时
             string tmp = "";
             DirectoryInfo theFolder = new DirectoryInfo(Application.StartupPath + "\\gift");
             FileInfo[] files = theFolder.GetFiles();
-            for (int i = 0; i < files.Length; i++)
+            using (Image tmpImage = Image.FromFile(o))
             {
-                if (ImageCompareString(Image.FromFile(o), Image.FromFile(files[i].FullName)))
+                for (int i = 0; i < files.Length; i++)
                 {
-                    tmp = files[i].Name.Replace(".png", "");
-                    break;
+                    using (Image giftImage = Image.FromFile(files[i].FullName))
+                    {
+                        if (ImageCompareString(tmpImage, giftImage))
+                        {
+                            tmp = files[i].Name.Replace(".png", "");
+                            break;
+                        }
+                    }
                 }
             }
             if (tmp == "")
@@ -689,9 +702,11 @@ namespace 抖音倒计时
                     }
                     while (l > 0);
                 }
-                catch { }
+                catch { Value = false; }
                 outStream.Close();
                 inStream.Close();
+                if (!Value)
+                    File.Delete(FileName);
             }
             catch
             {
@@ -838,6 +853,7 @@ namespace 抖音倒计时
                 MemoryStream ms = new MemoryStream();
                 Image wh = Image.FromFile(files[i].FullName);
                 wh.Save(ms, ImageFormat.Png);
+                wh.Dispose();
                 string raw = Convert.ToBase64String(ms.ToArray());
                 GiftInfo n = new GiftInfo();
                 //文件名格式：价格-礼物名-String64
@@ -920,7 +936,7 @@ namespace 抖音倒计时
             string[] Line = File.ReadAllLines(Application.StartupPath + "\\设置\\屏蔽关键字.txt", Encoding.Default);
             for (int j = 0; j < Line.Length; j++)
             {
-                if (message.Contains(Line[j]))
+                if (Line[j] != "" && message.Contains(Line[j]))
                 {
                     b = true;
                 }
@@ -1023,7 +1039,7 @@ btns[0].removeAttribute('disabled');
 
             var items = document.getElementsByTagName('textarea');
 items[0].focus();
-            items[0].value='" + (danMu ?? "").Replace("\\", "\\\\").Replace("'", "\\'") + @"`';
+            items[0].value='" + (danMu ?? "").Replace("\\", "\\\\").Replace("'", "\\'") + @"';
             //evtObj = document.createEvent('UIEvents');
             //evtObj.initUIEvent('keydown', true, true, window, 1);
             //evtObj.keyCodeVal = 13;

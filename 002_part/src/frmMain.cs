@@ -344,8 +344,7 @@ namespace 抖音弹幕姬
 
             string[] tiStr = html.Replace("~", "").Replace("https:", "~").Split('~');
             string ImgUrl = ("https:" + tiStr[tiStr.Length - 1].Split('"')[0]).Replace("tplv", "~tplv");
-            SavePhotoFromUrl(ImgUrl);
-            string GiftName = ComparePng();
+            string GiftName = SavePhotoFromUrl(ImgUrl) ? ComparePng() : "";
 
 
             if (GiftName != "" && GiftName.Contains("未知") == false)
@@ -492,10 +491,13 @@ namespace 抖音弹幕姬
                 foreach (FileInfo f in files)
                 {
                     //two image files
-                    if (ImageCompareString(Image.FromFile(Path.Combine(Application.StartupPath, "tmp28.png")), Image.FromFile(f.FullName)))
+                    using (Image tmpImage = Image.FromFile(Path.Combine(Application.StartupPath, "tmp28.png")), giftImage = Image.FromFile(f.FullName))
                     {
-                        imgname = f.Name.Replace(".png", "");
-                        break;
+                        if (ImageCompareString(tmpImage, giftImage))
+                        {
+                            imgname = f.Name.Replace(".png", "");
+                            break;
+                        }
                     }
                 }
 
@@ -527,7 +529,8 @@ namespace 抖音弹幕姬
             {
                 string aa = Exp.ToString();
             }
-
+            if (webStream != null)
+                webStream.Close();
 
             return blResult;
         }
@@ -544,10 +547,13 @@ namespace 抖音弹幕姬
             foreach(FileInfo f in files)
             {
                 //two image files
-                if (ImageCompareString(Image.FromFile(tmpPath), Image.FromFile(f.FullName)))
+                using (Image tmpImage = Image.FromFile(tmpPath), giftImage = Image.FromFile(f.FullName))
                 {
-                    imgname = f.Name.Replace(".png", "");
-                    break;
+                    if (ImageCompareString(tmpImage, giftImage))
+                    {
+                        imgname = f.Name.Replace(".png", "");
+                        break;
+                    }
                 }
             }
             return imgname;
@@ -564,10 +570,13 @@ namespace 抖音弹幕姬
             foreach (FileInfo f in files)
             {
                 //two image files
-                if (ImageCompareString(Image.FromFile(tmpPath), Image.FromFile(f.FullName)))
+                using (Image tmpImage = Image.FromFile(tmpPath), giftImage = Image.FromFile(f.FullName))
                 {
-                    imgname = f.Name.Replace(".png", "");
-                    break;
+                    if (ImageCompareString(tmpImage, giftImage))
+                    {
+                        imgname = f.Name.Replace(".png", "");
+                        break;
+                    }
                 }
             }
             if (imgname == "")
@@ -716,9 +725,12 @@ namespace 抖音弹幕姬
                 }
                 catch
                 {
+                    Value = false;
                 }
                 outStream.Close();
                 inStream.Close();
+                if (Value == false)
+                    File.Delete(FileName);
             }
             catch
             {
@@ -1056,7 +1068,7 @@ namespace 抖音弹幕姬
             string[] pingbiCon = File.ReadAllLines(Application.StartupPath + @"\设置\屏蔽关键字.txt", Encoding.Default);
             for (int i = 0; i < pingbiCon.Length; i++)
             {
-                if (message.Contains(pingbiCon[i]) == true)
+                if (pingbiCon[i] != "" && message.Contains(pingbiCon[i]) == true)
                 {
                     a = true;
                 }

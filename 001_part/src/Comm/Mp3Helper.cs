@@ -1,4 +1,5 @@
 using NAudio.Wave;
+using System;
 using System.IO;
 using System.Threading;
 
@@ -11,37 +12,44 @@ namespace 抖音倒计时.Comm
     {
         public static string mp3Path = "";
 
-        public static void BackPlay()
+        public static void BackPlay(object path)
 
         {
-            using (FileStream stream = File.OpenRead(mp3Path))
-            using (Mp3FileReader reader = new Mp3FileReader(stream))
-            using (WaveStream pcmStream = WaveFormatConversionStream.CreatePcmStream(reader))
-            using (BlockAlignReductionStream blockAlignedStream = new BlockAlignReductionStream(pcmStream))
-            using (WaveOut waveOut = new WaveOut(WaveCallbackInfo.FunctionCallback()))
-
+            try
             {
-                waveOut.Init(blockAlignedStream);
-                waveOut.Play();
-
-                // Blocks this worker thread until playback ends, so the using blocks do not
-                // dispose the device mid-sound.
-                while (waveOut.PlaybackState == PlaybackState.Playing)
+                using (FileStream stream = File.OpenRead((string)path))
+                using (Mp3FileReader reader = new Mp3FileReader(stream))
+                using (WaveStream pcmStream = WaveFormatConversionStream.CreatePcmStream(reader))
+                using (BlockAlignReductionStream blockAlignedStream = new BlockAlignReductionStream(pcmStream))
+                using (WaveOut waveOut = new WaveOut(WaveCallbackInfo.FunctionCallback()))
 
                 {
-                    System.Threading.Thread.Sleep(10);
+                    waveOut.Init(blockAlignedStream);
+                    waveOut.Play();
+
+                    // Blocks this worker thread until playback ends, so the using blocks do not
+                    // dispose the device mid-sound.
+                    while (waveOut.PlaybackState == PlaybackState.Playing)
+
+                    {
+                        System.Threading.Thread.Sleep(10);
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                // A missing or unreadable sound is reported, not left to end the program.
+                Console.WriteLine("播放：" + ex.Message);
             }
         }
 
         public static void PlayMp3(string path)
         {
-            // The path goes through a shared static field, so two quick calls can make both
-            // threads read the later path.
+            // Each thread is handed its own path, so two quick calls play both sounds.
             mp3Path = path;
             Thread thread2 = new Thread(BackPlay);
 
-            thread2.Start();
+            thread2.Start(path);
         }
     }
 }

@@ -49,8 +49,8 @@ namespace 抖音倒计时.Comm
                 //从HttpWebResponse响应对象中拿到一个输入流，将服务器返回的数据取出来
                 StreamReader stream = new StreamReader(response.GetResponseStream(), encoding);
                 //页面的内容
-                // Closing the response frees its connection for the next request.
-                using (response) return stream.ReadToEnd();
+                // Closing the response and its reader frees the connection for the next request.
+                using (response) using (stream) return stream.ReadToEnd();
             }
             catch (Exception ex)
             {
@@ -64,6 +64,8 @@ namespace 抖音倒计时.Comm
         /// </summary>
         public static string getBaiduVoce(string resive, int Speed, int type, string mpePath)
         {
+            FileStream Fs = null;
+            HttpWebResponse response = null;
             try
             {
                 List<int> index = new List<int>();
@@ -82,10 +84,10 @@ namespace 抖音倒计时.Comm
                     // The text is appended as given; the caller supplies it already URL-encoded.
                     string url = "https://tts.baidu.com/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=" + index[i].ToString() + "&per=" + type.ToString() + "&tex=" + resive;
                     string path = "D:\\1.mp3";
-                    FileStream Fs = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+                    Fs = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
                     request.Timeout = 3000;
-                    HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+                    response = request.GetResponse() as HttpWebResponse;
                     Stream st = response.GetResponseStream();
                     byte[] bt = new byte[1024];
                     int readByte = st.Read(bt, 0, bt.Length);
@@ -116,6 +118,8 @@ namespace 抖音倒计时.Comm
             }
             catch (Exception ex)
             {
+                Fs?.Close();
+                response?.Close();
                 return ex.Message;
 
             }

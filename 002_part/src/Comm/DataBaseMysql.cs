@@ -42,8 +42,9 @@ namespace 抖音弹幕姬.Comm
 
         public bool OpenCom()
         {
-            // Uses its own fixed connection string instead of MyVar.DataBaseString.
-            this.sqlceCon = new MySqlConnection("Database=com;Data Source=203.0.113.20;Port=8306;User Id=app_user;Password=CHANGE_ME;charset=utf8;pooling=true;max pool size=2048;Allow User Variables=true");
+            // Uses its own connection string, the setting ComDataBaseString, instead of
+            // MyVar.DataBaseString.
+            this.sqlceCon = new MySqlConnection(MyVar.ComDataBaseString);
             try
             {
                 this.sqlceCon.Open();
@@ -57,22 +58,22 @@ namespace 抖音弹幕姬.Comm
         }
 
         /// <summary>
-        /// Both branches build an OLE DB style string, which the MySQL client is asked to parse; on
-        /// a bad keyword the exception is rethrown as "1001:".
+        /// Opens the given MySQL connection string, or MyVar.DataBaseString when it is null; a bad
+        /// string or a failed open is rethrown as "1001:".
         /// </summary>
         public bool Open(string conn)
         {
             this.ConnectionStr = conn;
-            if (this.ConnectionStr == null)
-            {
-                this.sqlceCon = new MySqlConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + this.ConnectionStr + ";PassWord=CHANGE_ME;Persist Security Info=True");
-            }
-            else
-            {
-                this.sqlceCon = new MySqlConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + this.ConnectionStr + ";Jet OLEDB:Database Password=CHANGE_ME;");
-            }
             try
             {
+                if (this.ConnectionStr == null)
+                {
+                    this.sqlceCon = new MySqlConnection(MyVar.DataBaseString);
+                }
+                else
+                {
+                    this.sqlceCon = new MySqlConnection(this.ConnectionStr);
+                }
                 this.sqlceCon.Open();
                 return true;
             }
@@ -97,9 +98,8 @@ namespace 抖音弹幕姬.Comm
 
         public DataTable Query(string sqlstr)
         {
-            // Clears rows but keeps columns, so a later query with different columns is filled
-            // into the old schema.
-            this.dt.Rows.Clear();
+            // A new table each time, so a query never shares rows or columns with an earlier one.
+            this.dt = new DataTable();
             try
             {
                 this.sql = sqlstr;
@@ -111,6 +111,7 @@ namespace 抖音弹幕姬.Comm
             catch (Exception exception)
             {
                 Console.WriteLine("DataBaseMysql Query()" + sqlstr + " " + exception.Message);
+                throw new Exception("1010:" + exception.Message);
             }
             return this.dt;
         }
@@ -126,8 +127,7 @@ namespace 抖音弹幕姬.Comm
                 this.sqlCeCom.Transaction = this.sqltranssaction;
                 this.sqlCeCom = new MySqlCommand(this.sql, this.sqlceCon);
                 this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
-                // A failure here leaves the transaction open and uncommitted, and the error is
-                // rethrown as "1004:".
+                // A failure here is rolled back and rethrown as "1004:".
                 int num = this.sqlCeCom.ExecuteNonQuery();
                 this.sqltranssaction.Commit();
                 return num;
@@ -135,6 +135,8 @@ namespace 抖音弹幕姬.Comm
             catch (Exception exception)
             {
                 Console.WriteLine("DataBaseMysql DoSql()" + sqlstr + " " + exception.Message);
+                if (this.sqlceCon.State == ConnectionState.Open)
+                    this.sqltranssaction?.Rollback();
                 throw new Exception("1004:" + exception.Message);
             }
         }
@@ -157,6 +159,8 @@ namespace 抖音弹幕姬.Comm
             catch (Exception exception)
             {
                 Console.WriteLine("DataBaseMysql DoInsert()" + sqlstr + " " + exception.Message);
+                if (this.sqlceCon.State == ConnectionState.Open)
+                    this.sqltranssaction?.Rollback();
                 throw new Exception("1004:" + exception.Message);
             }
         }
@@ -168,12 +172,11 @@ namespace 抖音弹幕姬.Comm
         {
             try
             {
+                this.dt = new DataTable();
                 this.sql = "select * from `" + tableName + "` where " + rowid + "=@value";
                 this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
                 this.sqlceDA.SelectCommand.Parameters.AddWithValue("@value", value);
                 new MySqlCommandBuilder(this.sqlceDA).ToString();
-                // Unlike Query(string), this does not clear dt first, so rows add to whatever the
-                // table already holds.
                 this.sqlceDA.Fill(this.dt);
             }
             catch (Exception exception)
@@ -188,12 +191,12 @@ namespace 抖音弹幕姬.Comm
         {
             try
             {
+                this.dt = new DataTable();
                 this.sql = "select * from `" + tableName + "` where jh=@jh and csrq=@rq";
                 this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
                 this.sqlceDA.SelectCommand.Parameters.AddWithValue("@jh", jh);
                 this.sqlceDA.SelectCommand.Parameters.AddWithValue("@rq", rq);
                 new MySqlCommandBuilder(this.sqlceDA).ToString();
-                // Also fills the shared dt without clearing, so results pile up across calls.
                 this.sqlceDA.Fill(this.dt);
             }
             catch (Exception exception)
@@ -209,8 +212,6 @@ namespace 抖音弹幕姬.Comm
             try
             {
                 this.sql = sqlstring;
-                // From here on the caller's table becomes the shared dt, so later Query calls
-                // clear and refill the caller's object.
                 this.dt = tableName;
                 this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
                 // The builder generates the insert, update and delete commands from the select,

@@ -13,6 +13,8 @@ namespace 抖音弹幕姬.Comm
     {
         public static string DataBaseString = ConfigurationManager.AppSettings["DataBaseString"] ?? "Database=douyin;Data Source=203.0.113.10;Port=3306;User Id=app_user;Password=CHANGE_ME;charset=utf8;pooling=true;max pool size=2048;Allow User Variables=True";
 
+        public static string ComDataBaseString = ConfigurationManager.AppSettings["ComDataBaseString"];
+
         public static string URL = ConfigurationManager.AppSettings["URL"] ?? @"http://203.0.113.10:8080";
 
         public static string SpeechURL = ConfigurationManager.AppSettings["SpeechURL"] ?? "https://tts.baidu.com";
@@ -39,8 +41,8 @@ namespace 抖音弹幕姬.Comm
             {
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 StreamReader reader = new StreamReader(response.GetResponseStream(), encoding);
-                // Closing the response frees its connection for the next request.
-                using (response) result = reader.ReadToEnd();
+                // Closing the response and its reader frees the connection for the next request.
+                using (response) using (reader) result = reader.ReadToEnd();
                 return result;
             }
             catch (Exception ex)
@@ -53,16 +55,22 @@ namespace 抖音弹幕姬.Comm
         }
 
         /// <summary>
-        /// Opens a fresh connection per call; if Open fails, Query only logs and an empty table is
-        /// returned.
+        /// Opens a fresh connection per call and closes it again; a failed open or query throws
+        /// "1010:".
         /// </summary>
         public static DataTable Query(string sql)
         {
             DataBaseMysql dataBaseMysql = new DataBaseMysql();
             dataBaseMysql.Open();
-            DataTable dataTable = dataBaseMysql.Query(sql);
-            dataBaseMysql.Close();
-            return dataTable;
+            try
+            {
+                DataTable dataTable = dataBaseMysql.Query(sql);
+                return dataTable;
+            }
+            finally
+            {
+                dataBaseMysql.Close();
+            }
         }
 
         /// <summary>
@@ -71,6 +79,8 @@ namespace 抖音弹幕姬.Comm
         /// </summary>
         public static string getBaiduVoce(string resive, int Speed, int type, string mpePath)
         {
+            FileStream mp3File = null;
+            HttpWebResponse res = null;
             try
             {
                 int cou = 0;
@@ -79,10 +89,10 @@ namespace 抖音弹幕姬.Comm
                     string url = SpeechURL + "/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=17&per=" + type + "&tex=" + Uri.EscapeDataString(resive);
                     // Drive D: on Windows; elsewhere the folder "D:" in the working directory.
                     string filePath = @"D:\1.mp3".Replace('\\', Path.DirectorySeparatorChar);
-                    FileStream mp3File = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+                    mp3File = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     HttpWebRequest req = WebRequest.Create(url) as HttpWebRequest;
                     req.Timeout = 3000;
-                    HttpWebResponse res = req.GetResponse() as HttpWebResponse;
+                    res = req.GetResponse() as HttpWebResponse;
                     Stream stream = res.GetResponseStream();
                     byte[] buffer = new byte[1024];
                     int c = stream.Read(buffer, 0, buffer.Length);
@@ -107,6 +117,8 @@ namespace 抖音弹幕姬.Comm
             }
             catch (Exception ex)
             {
+                mp3File?.Close();
+                res?.Close();
                 return ex.Message;
             }
         }
