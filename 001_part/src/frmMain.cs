@@ -206,7 +206,7 @@ namespace 抖音倒计时
                                                     if (!DataIdHistory.Contains(data_id) && i < datas.Length - 1)
                                                     {
                                                         DataIdHistory += data_id + "\r\n";
-                                                        if (datas[i].Contains("来了") || i == datas.Length - 1)//进场消息不处理
+                                                        if (datas[i].Contains("来了"))//进场消息不处理
                                                         {
                                                         }
                                                         else
