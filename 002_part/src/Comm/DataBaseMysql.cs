@@ -3,7 +3,6 @@ namespace 抖音弹幕姬.Comm
     using MySql.Data.MySqlClient;
     using System;
     using System.Data;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Wraps one MySqlConnection plus a shared DataTable and adapter; every call reuses these
@@ -11,12 +10,12 @@ namespace 抖音弹幕姬.Comm
     /// </summary>
     public class DataBaseMysql
     {
-        public MySqlConnection sqlceCon = new MySqlConnection();
-        public MySqlCommand sqlCeCom = new MySqlCommand();
-        public MySqlTransaction sqltranssaction = null;
+        public MySqlConnection sqlCon = new MySqlConnection();
+        public MySqlCommand sqlCom = new MySqlCommand();
+        public MySqlTransaction sqlTransaction = null;
         public DataTable dt = new DataTable();
         public string sql;
-        public MySqlDataAdapter sqlceDA;
+        public MySqlDataAdapter sqlDA;
         public string ConnectionStr = null;
 
         /// <summary>
@@ -27,10 +26,10 @@ namespace 抖音弹幕姬.Comm
         {
             // Replaces any earlier connection object without closing it, so call Close before
             // reopening.
-            this.sqlceCon = new MySqlConnection(MyVar.DataBaseString);
+            this.sqlCon = new MySqlConnection(MyVar.DataBaseString);
             try
             {
-                this.sqlceCon.Open();
+                this.sqlCon.Open();
                 return true;
             }
             catch (Exception exception)
@@ -44,10 +43,10 @@ namespace 抖音弹幕姬.Comm
         {
             // Uses its own connection string, the setting ComDataBaseString, instead of
             // MyVar.DataBaseString.
-            this.sqlceCon = new MySqlConnection(MyVar.ComDataBaseString);
+            this.sqlCon = new MySqlConnection(MyVar.ComDataBaseString);
             try
             {
-                this.sqlceCon.Open();
+                this.sqlCon.Open();
                 return true;
             }
             catch (Exception exception)
@@ -68,13 +67,13 @@ namespace 抖音弹幕姬.Comm
             {
                 if (this.ConnectionStr == null)
                 {
-                    this.sqlceCon = new MySqlConnection(MyVar.DataBaseString);
+                    this.sqlCon = new MySqlConnection(MyVar.DataBaseString);
                 }
                 else
                 {
-                    this.sqlceCon = new MySqlConnection(this.ConnectionStr);
+                    this.sqlCon = new MySqlConnection(this.ConnectionStr);
                 }
-                this.sqlceCon.Open();
+                this.sqlCon.Open();
                 return true;
             }
             catch (Exception exception)
@@ -88,7 +87,7 @@ namespace 抖音弹幕姬.Comm
         {
             try
             {
-                this.sqlceCon.Close();
+                this.sqlCon.Close();
             }
             catch (Exception exception)
             {
@@ -104,9 +103,9 @@ namespace 抖音弹幕姬.Comm
             {
                 this.sql = sqlstr;
                 // The SQL text is run as given, so callers must build it from values they control.
-                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
-                new MySqlCommandBuilder(this.sqlceDA).ToString();
-                this.sqlceDA.Fill(this.dt);
+                this.sqlDA = new MySqlDataAdapter(this.sql, this.sqlCon);
+                new MySqlCommandBuilder(this.sqlDA);
+                this.sqlDA.Fill(this.dt);
             }
             catch (Exception exception)
             {
@@ -123,20 +122,20 @@ namespace 抖音弹幕姬.Comm
                 this.sql = sqlstr;
                 // The transaction is attached to the old command object and the new command
                 // created next never gets it; Commit still ends the connection's transaction.
-                this.sqltranssaction = this.sqlceCon.BeginTransaction();
-                this.sqlCeCom.Transaction = this.sqltranssaction;
-                this.sqlCeCom = new MySqlCommand(this.sql, this.sqlceCon);
-                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
+                this.sqlTransaction = this.sqlCon.BeginTransaction();
+                this.sqlCom.Transaction = this.sqlTransaction;
+                this.sqlCom = new MySqlCommand(this.sql, this.sqlCon);
+                this.sqlDA = new MySqlDataAdapter(this.sql, this.sqlCon);
                 // A failure here is rolled back and rethrown as "1004:".
-                int num = this.sqlCeCom.ExecuteNonQuery();
-                this.sqltranssaction.Commit();
+                int num = this.sqlCom.ExecuteNonQuery();
+                this.sqlTransaction.Commit();
                 return num;
             }
             catch (Exception exception)
             {
                 Console.WriteLine("DataBaseMysql DoSql()" + sqlstr + " " + exception.Message);
-                if (this.sqlceCon.State == ConnectionState.Open)
-                    this.sqltranssaction?.Rollback();
+                if (this.sqlCon.State == ConnectionState.Open)
+                    this.sqlTransaction?.Rollback();
                 throw new Exception("1004:" + exception.Message);
             }
         }
@@ -146,21 +145,21 @@ namespace 抖音弹幕姬.Comm
             try
             {
                 this.sql = sqlstr;
-                this.sqltranssaction = this.sqlceCon.BeginTransaction();
-                this.sqlCeCom.Transaction = this.sqltranssaction;
-                this.sqlCeCom = new MySqlCommand(this.sql, this.sqlceCon);
-                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
-                int num = this.sqlCeCom.ExecuteNonQuery();
-                this.sqltranssaction.Commit();
+                this.sqlTransaction = this.sqlCon.BeginTransaction();
+                this.sqlCom.Transaction = this.sqlTransaction;
+                this.sqlCom = new MySqlCommand(this.sql, this.sqlCon);
+                this.sqlDA = new MySqlDataAdapter(this.sql, this.sqlCon);
+                int num = this.sqlCom.ExecuteNonQuery();
+                this.sqlTransaction.Commit();
                 // LastInsertedId is the auto-increment id from this command, so it only has
                 // meaning for an INSERT into a table with such a column.
-                return this.sqlCeCom.LastInsertedId;
+                return this.sqlCom.LastInsertedId;
             }
             catch (Exception exception)
             {
                 Console.WriteLine("DataBaseMysql DoInsert()" + sqlstr + " " + exception.Message);
-                if (this.sqlceCon.State == ConnectionState.Open)
-                    this.sqltranssaction?.Rollback();
+                if (this.sqlCon.State == ConnectionState.Open)
+                    this.sqlTransaction?.Rollback();
                 throw new Exception("1004:" + exception.Message);
             }
         }
@@ -174,10 +173,10 @@ namespace 抖音弹幕姬.Comm
             {
                 this.dt = new DataTable();
                 this.sql = "select * from `" + tableName + "` where " + rowid + "=@value";
-                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
-                this.sqlceDA.SelectCommand.Parameters.AddWithValue("@value", value);
-                new MySqlCommandBuilder(this.sqlceDA).ToString();
-                this.sqlceDA.Fill(this.dt);
+                this.sqlDA = new MySqlDataAdapter(this.sql, this.sqlCon);
+                this.sqlDA.SelectCommand.Parameters.AddWithValue("@value", value);
+                new MySqlCommandBuilder(this.sqlDA);
+                this.sqlDA.Fill(this.dt);
             }
             catch (Exception exception)
             {
@@ -193,11 +192,11 @@ namespace 抖音弹幕姬.Comm
             {
                 this.dt = new DataTable();
                 this.sql = "select * from `" + tableName + "` where jh=@jh and csrq=@rq";
-                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
-                this.sqlceDA.SelectCommand.Parameters.AddWithValue("@jh", jh);
-                this.sqlceDA.SelectCommand.Parameters.AddWithValue("@rq", rq);
-                new MySqlCommandBuilder(this.sqlceDA).ToString();
-                this.sqlceDA.Fill(this.dt);
+                this.sqlDA = new MySqlDataAdapter(this.sql, this.sqlCon);
+                this.sqlDA.SelectCommand.Parameters.AddWithValue("@jh", jh);
+                this.sqlDA.SelectCommand.Parameters.AddWithValue("@rq", rq);
+                new MySqlCommandBuilder(this.sqlDA);
+                this.sqlDA.Fill(this.dt);
             }
             catch (Exception exception)
             {
@@ -206,19 +205,19 @@ namespace 抖音弹幕姬.Comm
             return this.dt;
         }
 
-        public int UpdateTable(DataTable tableName, string sqlstring)
+        public int UpdateTable(DataTable table, string sqlstring)
         {
             int num = 0;
             try
             {
                 this.sql = sqlstring;
-                this.dt = tableName;
-                this.sqlceDA = new MySqlDataAdapter(this.sql, this.sqlceCon);
+                this.dt = table;
+                this.sqlDA = new MySqlDataAdapter(this.sql, this.sqlCon);
                 // The builder generates the insert, update and delete commands from the select,
                 // which requires the select to return a primary key.
-                new MySqlCommandBuilder(this.sqlceDA).ToString();
+                new MySqlCommandBuilder(this.sqlDA);
                 // Returns the number of rows written back for added, changed or deleted rows.
-                num = this.sqlceDA.Update(this.dt);
+                num = this.sqlDA.Update(this.dt);
             }
             catch (Exception exception)
             {

@@ -1,7 +1,5 @@
 namespace 抖音弹幕姬.Comm
 {
-    using System.Runtime.CompilerServices;
-
     /// <summary>
     /// Holds a name and version string pair.
     /// </summary>
