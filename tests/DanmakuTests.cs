@@ -198,7 +198,7 @@ public class DanmakuTests : IDisposable
         {
             MyVar.SpeechURL = FakeServer.Url;
             string file = Path.Combine(Kit.Dir, "TMP", "none.mp3");
-            Assert.Equal("no", MyVar.getBaiduVoce("你好", 0, 0, file));
+            Assert.Equal("no", MyVar.getBaiduVoice("你好", 0, 0, file));
             form.content = "你好";
             form.speak();
             Assert.Empty(Directory.GetFiles(Path.Combine(Kit.Dir, "TMP")));

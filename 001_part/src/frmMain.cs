@@ -724,7 +724,7 @@ namespace 抖音倒计时
                     string s = content.Replace(" ", "").Replace("(", "").Replace(")", "").Replace("（", "").Replace("）", "").Replace("/", "").Replace(".", "");
                     Random rnd = new Random();
                     string name = Application.StartupPath + "\\TMP\\" + DateTime.Now.ToString("yyyyMMddHHmmss" + rnd.Next(0, 9999).ToString()) + ".mp3";
-                    if (MyVar.getBaiduVoce(content, voice.Speed, voice.VoiceType, name) == "ok")
+                    if (MyVar.getBaiduVoice(content, voice.Speed, voice.VoiceType, name) == "ok")
                     {
                         string mp3File = name;
                         using (Mp3FileReader reader = new Mp3FileReader(mp3File))

@@ -914,7 +914,7 @@ namespace 抖音弹幕姬
                     string strok = content.Replace(" ", "").Replace("(", "").Replace(")", "").Replace("（", "").Replace("）", "").Replace("/", "").Replace(".", "");
                     Random rd = new Random();
                     string savevoicefile = Application.StartupPath + @"\TMP\" + DateTime.Now.ToString("yyyyMMddHHmmss" + rd.Next(0, 9999).ToString()) + ".mp3";
-                    string xxx = MyVar.getBaiduVoce(content, voice.Speed, voice.VoiceType, savevoicefile);
+                    string xxx = MyVar.getBaiduVoice(content, voice.Speed, voice.VoiceType, savevoicefile);
                     if (xxx == "ok")
                     {
                         //开始朗读

@@ -62,7 +62,7 @@ namespace 抖音倒计时.Comm
         /// Tries each pdt value in turn until the response is MP3; returns "ok", "no" if none gave
         /// MP3, or the exception message.
         /// </summary>
-        public static string getBaiduVoce(string resive, int Speed, int type, string mpePath)
+        public static string getBaiduVoice(string text, int Speed, int type, string mp3Path)
         {
             FileStream Fs = null;
             HttpWebResponse response = null;
@@ -82,7 +82,7 @@ namespace 抖音倒计时.Comm
                 for (int i = 0; i < index.Count; i++)
                 {
                     // The text is appended as given; the caller supplies it already URL-encoded.
-                    string url = "https://tts.baidu.com/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=" + index[i].ToString() + "&per=" + type.ToString() + "&tex=" + resive;
+                    string url = "https://tts.baidu.com/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=" + index[i].ToString() + "&per=" + type.ToString() + "&tex=" + text;
                     string path = "D:\\1.mp3";
                     Fs = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
                     HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
@@ -103,9 +103,9 @@ namespace 抖音倒计时.Comm
                     // list is tried.
                     if (response.ContentType.Contains("mp3"))
                     {
-                        // File.Move throws if mpePath already exists, and the catch then returns
+                        // File.Move throws if mp3Path already exists, and the catch then returns
                         // that message.
-                        File.Move(path, mpePath);
+                        File.Move(path, mp3Path);
                         return "ok";
                     }
                     else

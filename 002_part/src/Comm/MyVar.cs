@@ -26,8 +26,6 @@ namespace 抖音弹幕姬.Comm
         /// </summary>
         public static string SendRequest(string url, Encoding encoding)
         {
-            string result;
-
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Proxy = null;
             request.Method = "GET";//访问方式 get post
@@ -42,15 +40,12 @@ namespace 抖音弹幕姬.Comm
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 StreamReader reader = new StreamReader(response.GetResponseStream(), encoding);
                 // Closing the response and its reader frees the connection for the next request.
-                using (response) using (reader) result = reader.ReadToEnd();
-                return result;
+                using (response) using (reader) return reader.ReadToEnd();
             }
             catch (Exception ex)
             {
                 (ex as WebException)?.Response?.Close();
-
-                result = "错误：" + ex.Message;
-                return result;
+                return "错误：" + ex.Message;
             }
         }
 
@@ -64,8 +59,7 @@ namespace 抖音弹幕姬.Comm
             dataBaseMysql.Open();
             try
             {
-                DataTable dataTable = dataBaseMysql.Query(sql);
-                return dataTable;
+                return dataBaseMysql.Query(sql);
             }
             finally
             {
@@ -75,18 +69,18 @@ namespace 抖音弹幕姬.Comm
 
         /// <summary>
         /// Retries up to 20 times until the response type reports mp3, then moves the file to
-        /// mpePath and returns "ok"; "no" when no try gave mp3. Speed is not used.
+        /// mp3Path and returns "ok"; "no" when no try gave mp3. Speed is not used.
         /// </summary>
-        public static string getBaiduVoce(string resive, int Speed, int type, string mpePath)
+        public static string getBaiduVoice(string text, int Speed, int type, string mp3Path)
         {
             FileStream mp3File = null;
             HttpWebResponse res = null;
             try
             {
-                int cou = 0;
-                while (cou < 20)
+                int tries = 0;
+                while (tries < 20)
                 {
-                    string url = SpeechURL + "/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=17&per=" + type + "&tex=" + Uri.EscapeDataString(resive);
+                    string url = SpeechURL + "/text2audio?cuid=baiduid1&lan=zh&ctp=1&pdt=17&per=" + type + "&tex=" + Uri.EscapeDataString(text);
                     // Drive D: on Windows; elsewhere the folder "D:" in the working directory.
                     string filePath = @"D:\1.mp3".Replace('\\', Path.DirectorySeparatorChar);
                     mp3File = new FileStream(filePath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
@@ -95,23 +89,23 @@ namespace 抖音弹幕姬.Comm
                     res = req.GetResponse() as HttpWebResponse;
                     Stream stream = res.GetResponseStream();
                     byte[] buffer = new byte[1024];
-                    int c = stream.Read(buffer, 0, buffer.Length);
-                    while (c > 0)
+                    int count = stream.Read(buffer, 0, buffer.Length);
+                    while (count > 0)
                     {
-                        mp3File.Write(buffer, 0, c);
-                        c = stream.Read(buffer, 0, buffer.Length);
+                        mp3File.Write(buffer, 0, count);
+                        count = stream.Read(buffer, 0, buffer.Length);
                     }
                     mp3File.Close();
                     stream.Close();
                     //判断文件内容
                     if (res.ContentType.Contains("mp3"))
                     {
-                        // Throws if mpePath already exists; the message is then returned instead
+                        // Throws if mp3Path already exists; the message is then returned instead
                         // of "ok".
-                        File.Move(filePath, mpePath);
+                        File.Move(filePath, mp3Path);
                         return "ok";
                     }
-                    cou++;
+                    tries++;
                 }
                 return "no";
             }
@@ -132,19 +126,19 @@ namespace 抖音弹幕姬.Comm
         {
             try
             {
-                List<FileInfo> f = new List<FileInfo>();
-                string[] ff = Directory.GetFileSystemEntries(path);
-                foreach (string f1 in ff)
+                List<FileInfo> fileInfos = new List<FileInfo>();
+                string[] entries = Directory.GetFileSystemEntries(path);
+                foreach (string entry in entries)
                 {
-                    FileInfo fileInfo = new FileInfo(f1);
+                    FileInfo fileInfo = new FileInfo(entry);
                     // An extension is never a single space, so every entry, folders included, is
                     // added.
                     if (fileInfo.Extension != " ")
                     {
-                        f.Add(fileInfo);
+                        fileInfos.Add(fileInfo);
                     }
                 }
-                return f;
+                return fileInfos;
             }
             catch (Exception err)
             {
