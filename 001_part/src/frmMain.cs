@@ -361,10 +361,10 @@ namespace 抖音倒计时
                     giftImagUrl = "https:" + imgsArr[imgsArr.Length - 1].Split('"')[0].Replace("tplv", "~tplv");
                     //String64
                     string string64 = giftImagUrl.Replace("~", "").Replace("tplv-obj", "").Replace(".png", "").Split('/')[giftImagUrl.Replace("~", "").Replace("tplv-obj.png", "").Replace(".png", "").Split('/').Length - 1];
-                    List<GiftInfo> ll = lstGiftImg.Where(a => a.String64 == string64).ToList();
-                    if (ll.Count > 0)
+                    List<GiftInfo> lstMatch = lstGiftImg.Where(a => a.String64 == string64).ToList();
+                    if (lstMatch.Count > 0)
                     {
-                        giftName = ll[0].Name;
+                        giftName = lstMatch[0].Name;
                     }
 
                     int sw = GetTimeByGiftName(giftName);
@@ -389,7 +389,7 @@ namespace 抖音倒计时
                     CoolSW = DateTime.Now;
                     txtGift.Visible = true;
 
-                    if (ll.Count == 0)
+                    if (lstMatch.Count == 0)
                     {
                         lstGiftInfo.Add(new GiftInfo { Url = giftImagUrl, Price = int.Parse(sec), Name = giftName });
                     }
@@ -418,7 +418,7 @@ namespace 抖音倒计时
 
         public bool SavePhotoFromUrl(string Url)
         {
-            bool sssV = false;
+            bool saved = false;
             WebResponse imgResponse = null;
             Stream imgStream = null;
             try
@@ -429,19 +429,18 @@ namespace 抖音倒计时
                 imgStream = imgResponse.GetResponseStream();
                 if (!imgResponse.ContentType.ToLower().StartsWith("text/"))
                 {
-                    sssV = SaveBinaryFile(imgResponse, Application.StartupPath + "\\tmp.png");
+                    saved = SaveBinaryFile(imgResponse, Application.StartupPath + "\\tmp.png");
                 }
             }
-            catch (Exception a)
+            catch
             {
-                string b = a.ToString();
             }
             finally
             {
                 //释放   
                 imgStream?.Close();
             }
-            return sssV;
+            return saved;
         }
         private static Image resizeImage(Image imgToResize, Size size)
         {
@@ -464,7 +463,7 @@ namespace 抖音倒计时
             int destHeight = (int)(sourceHeight * nPercent);
 
             Bitmap b = new Bitmap(destWidth, destHeight);
-            Graphics g = Graphics.FromImage((Image)b);
+            Graphics g = Graphics.FromImage(b);
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);
@@ -475,7 +474,7 @@ namespace 抖音倒计时
 
         public bool SavePhotoFromUrl28(string Url, string giftname, string string64, string price)
         {
-            bool sssV = false;
+            bool saved = false;
             WebResponse imgResponse = null;
             Stream imgStream = null;
             try
@@ -490,31 +489,30 @@ namespace 抖音倒计时
                     string giftFile = Path.GetFullPath(Path.Combine(giftFolder, price + "-" + giftname + "-" + string64 + ".png"));
                     if (string.Equals(Path.GetDirectoryName(giftFile), giftFolder.TrimEnd('\\'), StringComparison.OrdinalIgnoreCase))
                     {
-                        sssV = SaveBinaryFile(imgResponse, giftFile);
+                        saved = SaveBinaryFile(imgResponse, giftFile);
                     }
                 }
             }
-            catch (Exception a)
+            catch
             {
-                string b = a.ToString();
             }
             finally
             {
                 //释放
                 imgStream?.Close();
             }
-            return sssV;
+            return saved;
         }
 
         public string ComparePng()
         {
-            string o = Application.StartupPath + "\\tmp.png";
+            string tmpPath = Application.StartupPath + "\\tmp.png";
             string tmp = "";
-            Image wh = Image.FromFile(o);
+            Image image = Image.FromFile(tmpPath);
             Application.DoEvents();
             MemoryStream ms = new MemoryStream();
-            wh.Save(ms, ImageFormat.Png);
-            wh.Dispose();
+            image.Save(ms, ImageFormat.Png);
+            image.Dispose();
             string raw = Convert.ToBase64String(ms.ToArray());
             foreach (GiftInfo l in lstGiftImg)
             {
@@ -529,11 +527,11 @@ namespace 抖音倒计时
 
         public string ComparePng28(string giftname)
         {
-            string o = Application.StartupPath + "\\tmp28.png";
+            string tmpPath = Application.StartupPath + "\\tmp28.png";
             string tmp = "";
             DirectoryInfo theFolder = new DirectoryInfo(Application.StartupPath + "\\gift");
             FileInfo[] files = theFolder.GetFiles();
-            using (Image tmpImage = Image.FromFile(o))
+            using (Image tmpImage = Image.FromFile(tmpPath))
             {
                 for (int i = 0; i < files.Length; i++)
                 {
@@ -549,28 +547,28 @@ namespace 抖音倒计时
             }
             if (tmp == "")
             {
-                File.Copy(o, Application.StartupPath + "\\gift\\1未知礼物" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png");
+                File.Copy(tmpPath, Application.StartupPath + "\\gift\\1未知礼物" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png");
             }
             return tmp;
         }
 
 
 
-        public unsafe int[] GetHisogram(Bitmap img)
+        public unsafe int[] GetHistogram(Bitmap img)
         {
             Color c;
             int Iavg;
-            int[] arrayList = new int[1111024];
-            int ArrayListAddNum = 0;
+            int[] grayValues = new int[1111024];
+            int grayCount = 0;
 
             for (int i = 0; i < img.Width; i++)
             {
                 for (int j = 0; j < img.Height; j++)
                 {
                     c = img.GetPixel(i, j);
-                    Iavg = (int)((double)c.R * 0.299 + (double)c.G * 0.587 + (double)c.B * 0.114);
+                    Iavg = (int)(c.R * 0.299 + c.G * 0.587 + c.B * 0.114);
 
-                    arrayList[ArrayListAddNum++] = Iavg;
+                    grayValues[grayCount++] = Iavg;
                     if (Iavg > 0 && Iavg < 150)
                     {
                         Iavg += 100;
@@ -586,7 +584,7 @@ namespace 抖音倒计时
 
             BitmapData data = img.LockBits(new System.Drawing.Rectangle(0, 0, img.Width, img.Height),ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
             int[] histogram = new int[256];
-            byte* ptr = (byte*)(void*)data.Scan0;
+            byte* ptr = (byte*)data.Scan0;
             int remain = data.Stride - data.Width * 3;
 
             for (int i = 0; i < histogram.Length; i++)
@@ -626,11 +624,11 @@ namespace 抖音倒计时
         /// 计算两张图片相似度
         /// </summary>
         /// <param name="firstNum"></param>
-        /// <param name="scondNum"></param>
+        /// <param name="secondNum"></param>
         /// <returns></returns>
-        public float GetResult(int[] firstNum, int[] scondNum)
+        public float GetResult(int[] firstNum, int[] secondNum)
         {
-            if (firstNum.Length != scondNum.Length)
+            if (firstNum.Length != secondNum.Length)
             {
                 return 0;
             }
@@ -640,7 +638,7 @@ namespace 抖音倒计时
                 int j = firstNum.Length;
                 for (int i = 0; i < j; i++)
                 {
-                    result += 1 - GetAbs(firstNum[i], scondNum[i]);
+                    result += 1 - GetAbs(firstNum[i], secondNum[i]);
                 }
                 return result / j;
             }
@@ -721,13 +719,11 @@ namespace 抖音倒计时
             {
                 try
                 {
-                    string s = content.Replace(" ", "").Replace("(", "").Replace(")", "").Replace("（", "").Replace("）", "").Replace("/", "").Replace(".", "");
                     Random rnd = new Random();
                     string name = Application.StartupPath + "\\TMP\\" + DateTime.Now.ToString("yyyyMMddHHmmss" + rnd.Next(0, 9999).ToString()) + ".mp3";
                     if (MyVar.getBaiduVoice(content, voice.Speed, voice.VoiceType, name) == "ok")
                     {
-                        string mp3File = name;
-                        using (Mp3FileReader reader = new Mp3FileReader(mp3File))
+                        using (Mp3FileReader reader = new Mp3FileReader(name))
                         {
                             using (WaveStream pcmStream = WaveFormatConversionStream.CreatePcmStream(reader))
                             {
@@ -851,9 +847,9 @@ namespace 抖音倒计时
 
                 //String64
                 MemoryStream ms = new MemoryStream();
-                Image wh = Image.FromFile(files[i].FullName);
-                wh.Save(ms, ImageFormat.Png);
-                wh.Dispose();
+                Image image = Image.FromFile(files[i].FullName);
+                image.Save(ms, ImageFormat.Png);
+                image.Dispose();
                 string raw = Convert.ToBase64String(ms.ToArray());
                 GiftInfo n = new GiftInfo();
                 //文件名格式：价格-礼物名-String64
@@ -872,7 +868,7 @@ namespace 抖音倒计时
             try
             {
                 getVer();
-                Version versionLocal = new Version(Application.ProductVersion.ToString());    //获取当前程序对象版本号
+                Version versionLocal = new Version(Application.ProductVersion);    //获取当前程序对象版本号
                 Version versionServer = new Version(_ver.ver);    //获取服务器版本号
                 if (versionLocal < versionServer)
                 {
@@ -887,14 +883,13 @@ namespace 抖音倒计时
         public void getVer()
         {
             string ss = MyVar.SendRequest(MyVar.URL + "/jxcwgl/index.php/Home/Client/Ver", Encoding.UTF8);
-            List<TVer> LstVer = new List<TVer>();
-            LstVer = JsonConvert.DeserializeObject<List<TVer>>(ss);
-            List<FileInfo> LstServerVer = MyVar.GetInfo(Application.StartupPath);
-            for (int i = 0; i < LstServerVer.Count; i++)
+            List<TVer> LstVer = JsonConvert.DeserializeObject<List<TVer>>(ss);
+            List<FileInfo> LstFile = MyVar.GetInfo(Application.StartupPath);
+            for (int i = 0; i < LstFile.Count; i++)
             {
                 for (int j = 0; j < LstVer.Count; j++)
                 {
-                    if (LstServerVer[i].Name == LstVer[j].name)
+                    if (LstFile[i].Name == LstVer[j].name)
                     {
                         _ver = LstVer[j];
                         break;
@@ -946,15 +941,15 @@ namespace 抖音倒计时
 
         private void button1_Click(object sender, EventArgs e)
         {
-            string tmpSTr = Application.StartupPath + "\\gift\\保时捷.png";
+            string tmpPath = Application.StartupPath + "\\gift\\保时捷.png";
             string tmp = "";
             DirectoryInfo theFolder = new DirectoryInfo(Application.StartupPath + "\\gift");
             FileInfo[] files = theFolder.GetFiles();
             for (int i = 0; i < files.Length; i++)
             {
-                int[] arrayList = GetHisogram((Bitmap)Image.FromFile(tmpSTr));
-                int[] arrayList2 = GetHisogram((Bitmap)Image.FromFile(files[i].FullName));
-                double sm = GetResult(arrayList, arrayList2);
+                int[] firstHistogram = GetHistogram((Bitmap)Image.FromFile(tmpPath));
+                int[] secondHistogram = GetHistogram((Bitmap)Image.FromFile(files[i].FullName));
+                double sm = GetResult(firstHistogram, secondHistogram);
                 if (sm > 0.7)
                 {
                     Console.WriteLine(files[i].Name + "\r\n相似度：" + sm);
@@ -1104,9 +1099,9 @@ items[0].focus();
         public void DCShow(string mes)
         {
             content = mes;
-            Thread threadefg = new Thread(new ThreadStart(speak));
-            threadefg.IsBackground = true;
-            threadefg.Start();
+            Thread thread = new Thread(new ThreadStart(speak));
+            thread.IsBackground = true;
+            thread.Start();
             IntPtr hdc = GetDC(IntPtr.Zero);
             using (Graphics g = Graphics.FromHdc(hdc))
             {
@@ -1155,10 +1150,10 @@ items[0].focus();
             frmSetTime.Show();
 
             string file = Application.StartupPath + "\\设置\\Config.txt";
-            long i = MyVar.WritePrivateProfileString("设置", "加时模板", txtAddTime.Text, file);
-            i = MyVar.WritePrivateProfileString("设置", "减时模板", txtDelTime.Text, file);
-            i = MyVar.WritePrivateProfileString("设置", "初始时间", txtTimer.Text, file);
-            i = MyVar.WritePrivateProfileString("设置", "默认秒数", txtSec.Text, file);
+            MyVar.WritePrivateProfileString("设置", "加时模板", txtAddTime.Text, file);
+            MyVar.WritePrivateProfileString("设置", "减时模板", txtDelTime.Text, file);
+            MyVar.WritePrivateProfileString("设置", "初始时间", txtTimer.Text, file);
+            MyVar.WritePrivateProfileString("设置", "默认秒数", txtSec.Text, file);
         }
 
 

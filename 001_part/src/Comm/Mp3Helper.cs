@@ -47,9 +47,9 @@ namespace 抖音倒计时.Comm
         {
             // Each thread is handed its own path, so two quick calls play both sounds.
             mp3Path = path;
-            Thread thread2 = new Thread(BackPlay);
+            Thread thread = new Thread(BackPlay);
 
-            thread2.Start(path);
+            thread.Start(path);
         }
     }
 }
