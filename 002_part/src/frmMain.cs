@@ -338,8 +338,8 @@ namespace 抖音弹幕姬
         //处理礼物信息
         public void GiftMessage(string data_id, string Level, string html)
         {
-            string[] df = html.Replace("~", "").Replace("：", "~").Split('~')[0].Split('>');
-            string uname = df[df.Length - 1];
+            string[] nicknameArr = html.Replace("~", "").Replace("：", "~").Split('~')[0].Split('>');
+            string uname = nicknameArr[nicknameArr.Length - 1];
             string giftCount = html.Replace("~", "").Replace("&nbsp;×&nbsp;", "~").Split('~')[1].Split('<')[0];
 
             string[] tiStr = html.Replace("~", "").Replace("https:", "~").Split('~');
@@ -423,9 +423,8 @@ namespace 抖音弹幕姬
                     blResult = SaveBinaryFile(webResp, Application.StartupPath + @"\tmp.png");
                 }
             }
-            catch (Exception Exp)
+            catch
             {
-                string aa = Exp.ToString();
             }
             if (webStream != null)
                 webStream.Close();
@@ -453,13 +452,13 @@ namespace 抖音弹幕姬
             int destHeight = (int)(sourceHeight * nPercent);
 
             Bitmap b = new Bitmap(destWidth, destHeight);
-            Graphics g = Graphics.FromImage((System.Drawing.Image)b);
+            Graphics g = Graphics.FromImage(b);
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(imgToResize, 0, 0, destWidth, destHeight);
             g.Dispose();
 
-            return (System.Drawing.Image)b;
+            return b;
         }
 
 
@@ -501,15 +500,15 @@ namespace 抖音弹幕姬
                     }
                 }
 
-                int xguName = 0;
+                int sameNameCount = 0;
                 foreach (FileInfo f in files)
                 {
                     if (f.Name.Contains(giftname) == true)
                     {
-                        xguName = xguName + 1;
+                        sameNameCount = sameNameCount + 1;
                     }
                 }
-                for (int i = 0; i < xguName; i++)
+                for (int i = 0; i < sameNameCount; i++)
                 {
                     giftname = giftname + "_";
                 }
@@ -525,9 +524,8 @@ namespace 抖音弹幕姬
                     }
                 }
             }
-            catch (Exception Exp)
+            catch
             {
-                string aa = Exp.ToString();
             }
             if (webStream != null)
                 webStream.Close();
@@ -587,19 +585,19 @@ namespace 抖音弹幕姬
         }
 
 
-        public unsafe int[] GetHisogram(Bitmap img)
+        public unsafe int[] GetHistogram(Bitmap img)
         {
             Color c;
             int temp;
-            int[] histogram = new int[1111024];
-            int sqrt = 0;
+            int[] grayValues = new int[1111024];
+            int grayCount = 0;
             for (int i = 0; i < img.Width; i++)
             {
                 for (int j = 0; j < img.Height; j++)
                 {
                     c = img.GetPixel(i, j);
                     temp = (int)(c.R * 0.299 + c.G * 0.587 + c.B * 0.114);
-                    histogram[sqrt++] = temp;
+                    grayValues[grayCount++] = temp;
                     if (temp > 0 && temp < 150)//把图片調亮
                         temp += 100;
                     else if (temp > 150)
@@ -610,20 +608,20 @@ namespace 抖音弹幕姬
             BitmapData bitmapData = img.LockBits(new Rectangle(0, 0, img.Width, img.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite,
                                          System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             int[] histArray = new int[256];
-            byte* ptr = (byte*)(System.IntPtr)bitmapData.Scan0;
-            int stopAddress = bitmapData.Stride - bitmapData.Width * 3;
+            byte* ptr = (byte*)bitmapData.Scan0;
+            int remain = bitmapData.Stride - bitmapData.Width * 3;
             for (int i = 0; i < histArray.Length; i++)
                 histArray[i] = 0;
-            for (int x = 0; x < bitmapData.Height; x++)
+            for (int y = 0; y < bitmapData.Height; y++)
             {
-                for (int y = 0; y < bitmapData.Width; y++)
+                for (int x = 0; x < bitmapData.Width; x++)
                 {
                     int gray = (*ptr + ptr[1] + ptr[2]);
                     gray /= 3;
                     ++histArray[gray];
                     ptr = ptr + 3;
                 }
-                ptr += stopAddress;
+                ptr += remain;
             }
             img.UnlockBits(bitmapData);
             return histArray;
@@ -640,11 +638,11 @@ namespace 抖音弹幕姬
             return abs / result;
         }
 
-        public float GetResult(int[] firstNum, int[] scondNum)
+        public float GetResult(int[] firstNum, int[] secondNum)
 
         {
 
-            if (firstNum.Length != scondNum.Length)
+            if (firstNum.Length != secondNum.Length)
 
             {
 
@@ -664,7 +662,7 @@ namespace 抖音弹幕姬
 
                 {
 
-                    result += 1 - GetAbs(firstNum[i], scondNum[i]);
+                    result += 1 - GetAbs(firstNum[i], secondNum[i]);
 
                 }
 
@@ -775,8 +773,7 @@ namespace 抖音弹幕姬
                                 {
                                     if (msg.Contains(" ") == true)
                                     {
-                                        string tmpName = "";
-                                        tmpName = msg.Replace("@", "").Split(' ')[0];
+                                        string tmpName = msg.Replace("@", "").Split(' ')[0];
                                         content = nickname + "对" + tmpName + "说：" + msg.Replace("@", "").Split(' ')[1];
                                         Thread t = new Thread(new System.Threading.ThreadStart(speak));
                                         t.IsBackground = true;
@@ -911,15 +908,12 @@ namespace 抖音弹幕姬
             {
                 try
                 {
-                    string strok = content.Replace(" ", "").Replace("(", "").Replace(")", "").Replace("（", "").Replace("）", "").Replace("/", "").Replace(".", "");
                     Random rd = new Random();
                     string savevoicefile = Application.StartupPath + @"\TMP\" + DateTime.Now.ToString("yyyyMMddHHmmss" + rd.Next(0, 9999).ToString()) + ".mp3";
-                    string xxx = MyVar.getBaiduVoice(content, voice.Speed, voice.VoiceType, savevoicefile);
-                    if (xxx == "ok")
+                    if (MyVar.getBaiduVoice(content, voice.Speed, voice.VoiceType, savevoicefile) == "ok")
                     {
                         //开始朗读
-                        string file = savevoicefile;
-                        using (var reader = new Mp3FileReader(file))
+                        using (var reader = new Mp3FileReader(savevoicefile))
                         using (var pcmStream = WaveFormatConversionStream.CreatePcmStream(reader))
                         using (var blockAlignedStream = new BlockAlignReductionStream(pcmStream))
                         using (var waveOut = new WaveOut(WaveCallbackInfo.FunctionCallback()))
@@ -966,13 +960,13 @@ namespace 抖音弹幕姬
             }
             FileStream aFile1 = new FileStream("Set.data", FileMode.OpenOrCreate);
             BinaryFormatter aBinaryFormat1 = new BinaryFormatter();
-            string dCode = "";
+            string logincode = "";
             try
             {
                 LoginCode = aBinaryFormat1.Deserialize(aFile1) as ArrayList;
-                foreach (string dd in LoginCode)
+                foreach (string code in LoginCode)
                 {
-                    dCode = dd;
+                    logincode = code;
                     break;
                 }
             }
@@ -980,10 +974,10 @@ namespace 抖音弹幕姬
             {
             }
             aFile1.Close();
-            if (dCode != MyVar.SendRequest(MyVar.URL + "/jxcwgl/index.php/Home/Client/LoginCode", Encoding.UTF8))
+            if (logincode != MyVar.SendRequest(MyVar.URL + "/jxcwgl/index.php/Home/Client/LoginCode", Encoding.UTF8))
             {
-                frmLoginCode f1 = new frmLoginCode();
-                if (f1.ShowDialog() == DialogResult.OK)
+                frmLoginCode frmLoginCode = new frmLoginCode();
+                if (frmLoginCode.ShowDialog() == DialogResult.OK)
                 {
 
                 }
@@ -999,7 +993,7 @@ namespace 抖音弹幕姬
             try
             {
                 getVer();
-                Version CurVer = new Version(Application.ProductVersion.ToString());
+                Version CurVer = new Version(Application.ProductVersion);
                 Version SerVer = new Version(_ver.ver);
                 if (CurVer < SerVer)
                 {
@@ -1014,11 +1008,10 @@ namespace 抖音弹幕姬
 
         public void getVer()
         {
-            string verdatabase = MyVar.SendRequest(MyVar.URL + "/jxcwgl/index.php/Home/Client/Ver", Encoding.UTF8);
-            List<TVer> vs = new List<TVer>();
-            vs = JsonConvert.DeserializeObject<List<TVer>>(verdatabase);
-            List<FileInfo> dls1 = MyVar.GetInfo(Application.StartupPath);
-            foreach (FileInfo d in dls1)
+            string verJson = MyVar.SendRequest(MyVar.URL + "/jxcwgl/index.php/Home/Client/Ver", Encoding.UTF8);
+            List<TVer> vs = JsonConvert.DeserializeObject<List<TVer>>(verJson);
+            List<FileInfo> files = MyVar.GetInfo(Application.StartupPath);
+            foreach (FileInfo d in files)
             {
                 for (int i = 0; i < vs.Count; i++)
                 {
@@ -1094,10 +1087,10 @@ namespace 抖音弹幕姬
             {
                 //two image files
                 var im = (Bitmap)Image.FromFile(tmpPath);
-                int[] histogram_farm = GetHisogram(im);
+                int[] firstHistogram = GetHistogram(im);
                 var im2 = (Bitmap)Image.FromFile(f.FullName);
-                int[] histogram_IMG = GetHisogram(im2);
-                double result = GetResult(histogram_farm, histogram_IMG);
+                int[] secondHistogram = GetHistogram(im2);
+                double result = GetResult(firstHistogram, secondHistogram);
                 if (result > 0.7)
                 {
                     Console.WriteLine(f.Name + "\r\n" + "相似度：" + result);
